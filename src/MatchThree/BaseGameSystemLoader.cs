@@ -1,0 +1,18 @@
+using MatchThree;
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.IOC;
+using uFrame.Geometry;
+
+namespace MatchThree {
+    /// <summary>
+    /// System loader; Load only defers to the base, so it registers nothing of its own.
+    /// </summary>
+    public class BaseGameSystemLoader : BaseGameSystemLoaderBase {
+    	
+    	public override void Load () {
+    		base.Load();
+    		
+    	}
+    }
+}

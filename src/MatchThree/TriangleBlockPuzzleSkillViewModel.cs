@@ -1,0 +1,20 @@
+using uFrame.Kernel;
+using uFrame.IOC;
+using uFrame.MVVM;
+using uFrame.MVVM.Models;
+using uFrame.MVVM.Services;
+using uFrame.MVVM.Serialization;
+
+namespace MatchThree
+{
+    public partial class TriangleBlockPuzzleSkillViewModel : TriangleBlockPuzzleSkillViewModelBase
+    {
+    
+        /// <summary>
+        /// Concrete skill type. The aggregator goes straight to the base constructor.
+        /// </summary>
+        public TriangleBlockPuzzleSkillViewModel(IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}
