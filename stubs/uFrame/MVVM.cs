@@ -1,0 +1,371 @@
+// Stand-in for uFrame 1.6's MVVM model layer (uFrame.MVVM): view models, observable properties
+// (P<T>), command signals, model collections, controllers and view model managers. Written from
+// the game's callers and DESIGN.md 3.5.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UniRx;
+using uFrame.IOC;
+using uFrame.Kernel;
+
+namespace uFrame.MVVM
+{
+    public class ViewModel
+    {
+        /// <summary>Keeps the aggregator, then calls Bind so subclasses make their properties and signals.</summary>
+        public ViewModel(IEventAggregator aggregator)
+        {
+            Aggregator = aggregator;
+            Bind();
+        }
+
+        public IEventAggregator Aggregator { get; set; }
+
+        public string Identifier { get; set; }
+
+        public virtual void Bind()
+        {
+        }
+
+        public virtual void Read(ISerializerStream stream)
+        {
+        }
+
+        public virtual void Write(ISerializerStream stream)
+        {
+        }
+
+        protected virtual void FillCommands(List<ViewModelCommandInfo> list)
+        {
+        }
+
+        protected virtual void FillProperties(List<ViewModelPropertyInfo> list)
+        {
+        }
+
+        public void Publish(object evt)
+        {
+            (Aggregator ?? uFrameKernel.EventAggregator).Publish(evt);
+        }
+    }
+
+    /// <summary>
+    /// An observable property. Setting Value always notifies, even with the same value; subscribing
+    /// does not send the current value.
+    /// </summary>
+    public class P<T> : IObservable<T>
+    {
+        private readonly ObserverList<T> _observers = new ObserverList<T>();
+        private T _value;
+
+        public P()
+        {
+        }
+
+        public P(ViewModel owner, string propertyName)
+        {
+            Owner = owner;
+            PropertyName = propertyName;
+        }
+
+        public ViewModel Owner { get; }
+        public string PropertyName { get; }
+
+        public T Value
+        {
+            get { return _value; }
+            set
+            {
+                _value = value;
+                _observers.OnNext(value);
+            }
+        }
+
+        /// <summary>Same as setting Value.</summary>
+        public void OnNext(T value)
+        {
+            Value = value;
+        }
+
+        public IDisposable Subscribe(IObserver<T> observer)
+        {
+            return _observers.Subscribe(observer);
+        }
+    }
+
+    public class ViewModelCommand
+    {
+        /// <summary>The view model the command is about; Signal.OnNext sets it.</summary>
+        public ViewModel Sender { get; set; }
+    }
+
+    /// <summary>
+    /// A view model's command stream. OnNext sets the command's Sender to the signal's view model,
+    /// runs Action (the controller's handler) if set, then notifies subscribers.
+    /// </summary>
+    public class Signal<T> : IObservable<T> where T : ViewModelCommand, new()
+    {
+        private readonly ObserverList<T> _observers = new ObserverList<T>();
+
+        public Signal(ViewModel viewModel)
+        {
+            ViewModel = viewModel;
+        }
+
+        public ViewModel ViewModel { get; }
+
+        public Action<T> Action { get; set; }
+
+        public void OnNext(T command)
+        {
+            command.Sender = ViewModel;
+            Action?.Invoke(command);
+            _observers.OnNext(command);
+        }
+
+        public IDisposable Subscribe(IObserver<T> observer)
+        {
+            return _observers.Subscribe(observer);
+        }
+    }
+
+    /// <summary>A view model's list; Added and Removed tell each item that enters or leaves it.</summary>
+    public class ModelCollection<T> : IEnumerable<T>
+    {
+        private readonly List<T> _items = new List<T>();
+        private readonly ObserverList<T> _added = new ObserverList<T>();
+        private readonly ObserverList<T> _removed = new ObserverList<T>();
+
+        public ModelCollection()
+        {
+        }
+
+        public ModelCollection(ViewModel owner, string propertyName)
+        {
+            Owner = owner;
+            PropertyName = propertyName;
+        }
+
+        public ViewModel Owner { get; }
+        public string PropertyName { get; }
+
+        /// <summary>Each item added, after it is in the list.</summary>
+        public IObservable<T> Added => _added;
+
+        /// <summary>Each item removed (Clear included), after it has left the list.</summary>
+        public IObservable<T> Removed => _removed;
+
+        public int Count => _items.Count;
+
+        public T this[int index] => _items[index];
+
+        public void Add(T item)
+        {
+            _items.Add(item);
+            _added.OnNext(item);
+        }
+
+        public void AddRange(IEnumerable<T> items)
+        {
+            foreach (var item in items) Add(item);
+        }
+
+        public bool Remove(T item)
+        {
+            if (!_items.Remove(item)) return false;
+            _removed.OnNext(item);
+            return true;
+        }
+
+        public void Clear()
+        {
+            var items = _items.ToArray();
+            _items.Clear();
+            foreach (var item in items) _removed.OnNext(item);
+        }
+
+        public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>Describes one of a view model's commands (FillCommands).</summary>
+    public class ViewModelCommandInfo
+    {
+        public ViewModelCommandInfo(string name, object signal)
+        {
+            Name = name;
+            Signal = signal;
+        }
+
+        public string Name { get; }
+        public object Signal { get; }
+        public Type ParameterType { get; set; }
+    }
+
+    /// <summary>Describes one of a view model's properties or collections (FillProperties).</summary>
+    public class ViewModelPropertyInfo
+    {
+        public ViewModelPropertyInfo(object property, bool isElement, bool isCollection, bool isComputed, bool isDetail)
+        {
+            Property = property;
+            IsElement = isElement;
+            IsCollection = isCollection;
+            IsComputed = isComputed;
+            IsDetail = isDetail;
+        }
+
+        public object Property { get; }
+        public bool IsElement { get; }
+        public bool IsCollection { get; }
+        public bool IsComputed { get; }
+        public bool IsDetail { get; }
+    }
+
+    public interface IViewModelManager : IEnumerable
+    {
+        void Add(ViewModel viewModel);
+        void Remove(ViewModel viewModel);
+    }
+
+    /// <summary>A plain list of view models (each at most once).</summary>
+    public class ViewModelManager : IViewModelManager, IEnumerable<ViewModel>
+    {
+        private readonly List<ViewModel> _viewModels = new List<ViewModel>();
+
+        public void Add(ViewModel viewModel)
+        {
+            if (viewModel != null && !_viewModels.Contains(viewModel)) _viewModels.Add(viewModel);
+        }
+
+        public void Remove(ViewModel viewModel)
+        {
+            _viewModels.Remove(viewModel);
+        }
+
+        public IEnumerator<ViewModel> GetEnumerator() => _viewModels.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>
+    /// Creates and initializes the view models of one type and handles their commands.
+    /// Create(identifier) = CreateEmpty, set Identifier, register in the container (by runtime
+    /// type and identifier), inject, Initialize; view models created before Setup are injected
+    /// again and initialized at Setup.
+    /// </summary>
+    public class Controller
+    {
+        private UFrameContainer _container;
+        private IEventAggregator _eventAggregator;
+        private bool _isSetUp;
+        private readonly List<ViewModel> _pending = new List<ViewModel>();
+
+        /// <summary>Set by RegisterController; the kernel's container until then.</summary>
+        public UFrameContainer Container
+        {
+            get { return _container ?? uFrameKernel.Container; }
+            set { _container = value; }
+        }
+
+        /// <summary>Set by RegisterController; the kernel's aggregator until then.</summary>
+        public IEventAggregator EventAggregator
+        {
+            get { return _eventAggregator ?? uFrameKernel.EventAggregator; }
+            set { _eventAggregator = value; }
+        }
+
+        public IObservable<T> OnEvent<T>()
+        {
+            return EventAggregator.GetEvent<T>();
+        }
+
+        public void Publish(object evt)
+        {
+            EventAggregator.Publish(evt);
+        }
+
+        /// <summary>Marks the controller set up and initializes the view models it created before.</summary>
+        public virtual void Setup()
+        {
+            InitializePending();
+        }
+
+        internal void InitializePending()
+        {
+            _isSetUp = true;
+            while (_pending.Count > 0)
+            {
+                var viewModel = _pending[0];
+                _pending.RemoveAt(0);
+                Container.Inject(viewModel);
+                Initialize(viewModel);
+            }
+        }
+
+        public virtual void Initialize(ViewModel viewModel)
+        {
+        }
+
+        public ViewModel Create(string identifier)
+        {
+            var viewModel = CreateEmpty();
+            if (viewModel == null) return null;
+            viewModel.Identifier = identifier;
+            Container.RegisterInstance(viewModel.GetType(), viewModel, identifier);
+            Container.Inject(viewModel);
+            if (_isSetUp) Initialize(viewModel);
+            else _pending.Add(viewModel);
+            return viewModel;
+        }
+
+        public virtual ViewModel CreateEmpty()
+        {
+            return null;
+        }
+
+        public virtual void DisposingViewModel(ViewModel viewModel)
+        {
+        }
+    }
+
+    public static class ContainerExtensions
+    {
+        /// <summary>
+        /// Registers the controller by type T (and by its runtime type), gives it the container and
+        /// its aggregator, and remembers it as the creator of the view model type its CreateEmpty
+        /// makes. The kernel injects and sets up every registered controller.
+        /// </summary>
+        public static void RegisterController<T>(this UFrameContainer container, T controller) where T : Controller
+        {
+            container.RegisterInstance<T>(controller);
+            if (controller.GetType() != typeof(T)) container.RegisterInstance(controller.GetType(), controller);
+            controller.Container = container;
+            controller.EventAggregator = container.Resolve<IEventAggregator>() ?? uFrameKernel.EventAggregator;
+            var sample = controller.CreateEmpty();
+            if (sample != null) container.ViewModelCreators[sample.GetType()] = controller;
+        }
+
+        /// <summary>The controller creating exactly this view model type, else one creating a subtype of it.</summary>
+        internal static Controller ControllerFor(UFrameContainer container, Type viewModelType)
+        {
+            if (container == null || viewModelType == null) return null;
+            if (container.ViewModelCreators.TryGetValue(viewModelType, out var exact)) return (Controller)exact;
+            if (viewModelType == typeof(ViewModel)) return null;
+            foreach (var pair in container.ViewModelCreators)
+            {
+                if (viewModelType.IsAssignableFrom(pair.Key)) return (Controller)pair.Value;
+            }
+            return null;
+        }
+
+        /// <summary>A new, uninitialized view model: its controller's CreateEmpty, else its constructor.</summary>
+        internal static ViewModel CreateEmptyViewModel(UFrameContainer container, Type viewModelType)
+        {
+            var controller = ControllerFor(container, viewModelType);
+            var viewModel = controller?.CreateEmpty();
+            if (viewModel != null && viewModelType.IsInstanceOfType(viewModel)) return viewModel;
+            var withAggregator = viewModelType.GetConstructor(new[] { typeof(IEventAggregator) });
+            if (withAggregator != null) return (ViewModel)withAggregator.Invoke(new object[] { uFrameKernel.EventAggregator });
+            return (ViewModel)Activator.CreateInstance(viewModelType);
+        }
+    }
+}
