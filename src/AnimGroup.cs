@@ -2,15 +2,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using uFrame.MVVM.Services;
-using uFrame.Services;
 using UniRx;
 using UnityEngine;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using Invert.Core.GraphDesigner;
 using UnityEngine.Events;
-using Daltator;
 
 /// <summary>
 /// Animates every GAui below this object in or out together and reports when all of them have

@@ -1,12 +1,10 @@
 using UnityEngine;
 
 using MatchThree;
-using SampleClassLibrary;
 using UnityEngine.UI;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
 using UniRx;
-using Invert.Core.GraphDesigner;
 using UnityEngine.Events;
 /// <summary>
 /// Opens store pages for rating and more games, choosing the Amazon or Google Play store by ForAMZ.

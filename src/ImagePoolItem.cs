@@ -5,11 +5,9 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.MVVM.Services;
-using uFrame.Services;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using Invert.Core.GraphDesigner;
 
 /// <summary>
 /// Pooled UI image that can play its GAui in then out on spawn; DespawnType decides whether the

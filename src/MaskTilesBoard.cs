@@ -114,7 +114,7 @@ public class MaskTilesBoard : MonoBehaviour
                         MaskTilesItem tile = GetTile(_index);
                         tile.Img.sprite = NonBimaskTileSprite;
                         tile.Img.rectTransform.sizeDelta = Point.PointSize;
-                        Vector2 pos = new HexaPoint().GetPos();
+                        Vector2 pos = new HexaPoint(x, y).GetPosHexa(MatchThree.PointAlign.Center);
                         tile.Img.rectTransform.localPosition = pos;
                         _index++;
                     }

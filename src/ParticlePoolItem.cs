@@ -5,11 +5,9 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.MVVM.Services;
-using uFrame.Services;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using Invert.Core.GraphDesigner;
 
 /// <summary>
 /// Particle counterpart of ImagePoolItem: plays the particle system and optionally a GAui in/out,

@@ -2,7 +2,6 @@ using MatchThree;
 using UnityEngine;
 using uFrame.Kernel;
 using uFrame.IOC;
-using uFrame.Geometry;
 
 namespace MatchThree {
     /// <summary>

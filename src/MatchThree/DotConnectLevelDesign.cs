@@ -64,7 +64,7 @@ namespace MatchThree
         {
             // Integer division already floors, so CeilToInt leaves the value unchanged. With nCols
             // 5, index 12 gives row 2, col 2.
-            return new Point(Mathf.CeilToInt(index / nCols), index % nCols);
+            return new Point(index % nCols, Mathf.CeilToInt(index / nCols));
         }
 
         public int ConvertToIndex(Point point)

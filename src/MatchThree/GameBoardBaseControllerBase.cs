@@ -4,7 +4,6 @@ using MatchThree;
 using UnityEngine;
 using uFrame.MVVM;
 using uFrame.Kernel;
-using uFrame.Attributes;
 using uFrame.IOC;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using UniRx;
 using System;
 using uFrame.MVVM;
-using uFrame.Attributes;
 using uFrame.Kernel;
 using System.Collections.Generic;
 using uFrame.MVVM.Bindings;

@@ -1,6 +1,5 @@
 using UniRx;
 using uFrame.MVVM;
-using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.MVVM.Bindings;
 

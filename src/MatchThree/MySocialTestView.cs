@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using UniRx;
-using uFrame.Attributes;
 using uFrame.IOC;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;

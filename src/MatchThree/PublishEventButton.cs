@@ -4,14 +4,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.MVVM.Services;
-using uFrame.Services;
 using uFrame.MVVM;
 using System.Reflection;
 using uFrame.MVVM.Bindings;
 using UniRx;
-using Invert.Core.GraphDesigner;
 using UnityEngine.Events;
-using uFrame.Attributes;
 using uFrame.Kernel;
 
 namespace MatchThree

@@ -1,5 +1,4 @@
 using uFrame.MVVM;
-using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.Serialization;
 using uFrame.MVVM.Services;

@@ -1,12 +1,9 @@
 using System;
 using UniRx;
 using uFrame.IOC;
-using uFrame.ServiceLocation;
-using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.Serialization;
 using UnityEngine.EventSystems;
-using uFrame.Serialization.Surrogates;
 using UnityEngine;
 namespace MatchThree 
 {

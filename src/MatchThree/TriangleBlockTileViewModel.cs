@@ -1,9 +1,7 @@
 using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM;
-using uFrame.MVVM.Models;
 using uFrame.MVVM.Services;
-using uFrame.MVVM.Serialization;
 
 namespace MatchThree
 {

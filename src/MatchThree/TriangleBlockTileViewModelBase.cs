@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM;
-using uFrame.MVVM.Models;
 using uFrame.MVVM.Services;
-using uFrame.MVVM.Serialization;
 
 namespace MatchThree
 {

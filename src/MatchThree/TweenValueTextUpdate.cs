@@ -1,6 +1,5 @@
 using System;
 using BelsaZa.Unity;
-using DG.Tweening;
 using UnityEngine;
 
 namespace MatchThree

@@ -1,0 +1,29 @@
+namespace MatchThree
+{
+    
+    /// <summary>
+    /// View of a tile on the board or in a piece.
+    /// </summary>
+    public class TriangleBlockTileView : uFrame.MVVM.ViewBase
+    {
+        
+        public override System.Type ViewModelType {
+            get {
+                return typeof(TriangleBlockTileViewModel);
+            }
+        }
+        
+        public TriangleBlockTileViewModel TriangleBlockTile {
+            get {
+                return (TriangleBlockTileViewModel)this.ViewModelObject;
+            }
+        }
+        #region AutoCommands
+        
+        public virtual void ExecuteTB_Eat() {
+            TriangleBlockTile.TB_Eat.OnNext(new TB_EatCommand() {
+                Sender = TriangleBlockTile});
+        }
+        #endregion
+    }
+}
