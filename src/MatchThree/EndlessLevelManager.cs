@@ -9,6 +9,7 @@ namespace MatchThree
     {
         public CategoryGroup EndlessCategoryGroup;
         public List<LevelBase> Levels;
+        int batches;
 
         /// <summary>
         /// Grows the list on demand, but only by one batch, so a levelId more than one batch past
@@ -18,10 +19,9 @@ namespace MatchThree
         {
             if (levelId >= Levels.Count)
             {
-                // Each batch cuts time by a further 20%, e.g. with 10 levels, id 20 gives
-                // multiplier 2 and factor 0.6; from multiplier 5 the factor is zero or negative.
-                var prevMul = Levels.Count <= 0 ? 0 : Mathf.FloorToInt(levelId * 1f / Levels.Count);
-                AddLevels(1 - prevMul * 0.2f);
+                // Each batch cuts time by a further 20%: the third batch gets factor 0.6; from the
+                // sixth the factor is zero or negative.
+                AddLevels(1 - batches++ * 0.2f);
             }
 
 

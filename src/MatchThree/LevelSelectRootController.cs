@@ -51,13 +51,12 @@ namespace MatchThree
                 categoryGroupViewModel.GroupId = i;
                 for (int j = 0; j < groups[i].Categories.Count; j++)
                 {
-                    // A null entry is skipped without creating its view model, so a later category
-                    // can land on an index with no model yet; GetCategory then returns null.
+                    // A null entry keeps its (hidden) view model, so later categories keep their indices.
+                    var category = GetCategory(categoryGroupViewModel, j);
                     if (LevelManagerService.StandardLevelSystem.CategoryGroups[i].Categories[j] == null) {
                         Debug.LogError("Error : Category " + LevelManagerService.StandardLevelSystem.CategoryGroups[i].Name + "-" + j + " is null, please check in kernel scene");
                         continue;
                     }
-                    var category = GetCategory(categoryGroupViewModel, j);
                     category.GroupId = i;
                     category.Id = j;
                     category.Active = true;
