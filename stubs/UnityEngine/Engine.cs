@@ -41,9 +41,6 @@ namespace UnityEngine
             return RunCoroutine(routine, null);
         }
 
-        /// <summary>Stops a coroutine where it waits; it never resumes.</summary>
-        public static void StopCoroutine(Coroutine routine) => routine?.Stop();
-
         public static void RunFrames(int count)
         {
             for (int i = 0; i < count; i++) RunFrame();
