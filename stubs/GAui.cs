@@ -41,7 +41,6 @@ public class GAui : MonoBehaviour
     public void Reset()
     {
         _moving = false;
-        _endTime = 0f;
     }
 
     private void StartMove()

@@ -11,13 +11,7 @@ namespace SQLite4Unity3d
     /// </summary>
     public class SQLiteConnection : SQLite.SQLiteConnection
     {
-        public SQLiteConnection(string databasePath, bool storeDateTimeAsTicks = true)
-            : base(databasePath, storeDateTimeAsTicks)
-        {
-        }
-
-        public SQLiteConnection(string databasePath, SQLite.SQLiteOpenFlags openFlags, bool storeDateTimeAsTicks = true)
-            : base(databasePath, openFlags, storeDateTimeAsTicks)
+        public SQLiteConnection(string databasePath) : base(databasePath)
         {
         }
     }

@@ -9,13 +9,9 @@ using System.Runtime.ExceptionServices;
 namespace UniRx
 {
     /// <summary>The "nothing" value an observable sends when only the moment matters.</summary>
-    public struct Unit : IEquatable<Unit>
+    public struct Unit
     {
         public static Unit Default => default;
-        public bool Equals(Unit other) => true;
-        public override bool Equals(object obj) => obj is Unit;
-        public override int GetHashCode() => 0;
-        public override string ToString() => "()";
     }
 
     public static class ObservableExtensions
@@ -38,25 +34,17 @@ namespace UniRx
         /// <summary>
         /// Cold: each subscription runs a new coroutine from the factory on the engine's frame loop
         /// (tied to no scene object); when it ends, one Unit is sent and the sequence completes.
-        /// Disposing the subscription stops it at its next step and nothing is sent.
+        /// Disposing the subscription stops it and nothing is sent.
         /// </summary>
         public static IObservable<Unit> FromCoroutine(Func<IEnumerator> coroutine)
         {
             return new FuncObservable<Unit>(observer =>
-            {
-                var cancel = new BooleanDisposable();
-                UnityEngine.Engine.StartCoroutine(Run(coroutine(), observer, cancel));
-                return cancel;
-            });
+                Disposable.Create(UnityEngine.Engine.StartCoroutine(Run(coroutine(), observer)).Stop));
         }
 
-        private static IEnumerator Run(IEnumerator routine, IObserver<Unit> observer, BooleanDisposable cancel)
+        private static IEnumerator Run(IEnumerator routine, IObserver<Unit> observer)
         {
-            while (!cancel.IsDisposed && routine.MoveNext())
-            {
-                yield return routine.Current;
-            }
-            if (cancel.IsDisposed) yield break;
+            yield return routine; // runs to its end first
             observer.OnNext(Unit.Default);
             observer.OnCompleted();
         }
@@ -69,37 +57,23 @@ namespace UniRx
         {
             return new ActionDisposable(dispose);
         }
-
-        internal static readonly IDisposable Empty = new ActionDisposable(null);
     }
 
-    /// <summary>A bag of disposables disposed together; items added after Dispose are disposed at once.</summary>
+    /// <summary>A bag of disposables disposed together.</summary>
     public class CompositeDisposable : IDisposable
     {
         private readonly List<IDisposable> _items = new List<IDisposable>();
 
-        private bool _disposed;
-
         public void Add(IDisposable item)
         {
-            if (item == null) return;
-            if (_disposed) { item.Dispose(); return; }
             _items.Add(item);
-        }
-
-        /// <summary>Disposes the current items and stays usable.</summary>
-        public void Clear()
-        {
-            var items = _items.ToArray();
-            _items.Clear();
-            foreach (var item in items) item.Dispose();
         }
 
         public void Dispose()
         {
-            if (_disposed) return;
-            _disposed = true;
-            Clear();
+            var items = _items.ToArray();
+            _items.Clear();
+            foreach (var item in items) item.Dispose();
         }
     }
 
@@ -115,12 +89,6 @@ namespace UniRx
             _dispose = null;
             action?.Invoke();
         }
-    }
-
-    internal sealed class BooleanDisposable : IDisposable
-    {
-        public bool IsDisposed { get; private set; }
-        public void Dispose() { IsDisposed = true; }
     }
 
     internal sealed class ActionObserver<T> : IObserver<T>
@@ -139,12 +107,12 @@ namespace UniRx
     {
         private readonly Func<IObserver<T>, IDisposable> _subscribe;
         public FuncObservable(Func<IObserver<T>, IDisposable> subscribe) { _subscribe = subscribe; }
-        public IDisposable Subscribe(IObserver<T> observer) => _subscribe(observer) ?? Disposable.Empty;
+        public IDisposable Subscribe(IObserver<T> observer) => _subscribe(observer);
     }
 
     /// <summary>
-    /// The observers of one stream. Sending works on a snapshot, skipping observers that were
-    /// unsubscribed meanwhile, so handlers may subscribe and unsubscribe while it sends.
+    /// The observers of one stream. Sending works on a snapshot, so handlers may subscribe and
+    /// unsubscribe while it sends.
     /// </summary>
     internal sealed class ObserverList<T> : IObservable<T>
     {
@@ -152,18 +120,13 @@ namespace UniRx
 
         public IDisposable Subscribe(IObserver<T> observer)
         {
-            if (observer == null) throw new ArgumentNullException(nameof(observer));
             _observers.Add(observer);
             return new ActionDisposable(() => _observers.Remove(observer));
         }
 
         public void OnNext(T value)
         {
-            if (_observers.Count == 0) return;
-            foreach (var observer in _observers.ToArray())
-            {
-                if (_observers.Contains(observer)) observer.OnNext(value);
-            }
+            foreach (var observer in _observers.ToArray()) observer.OnNext(value);
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (no Unity here; no rendering, no physics): the frame loop the host
 // drives (Engine), coroutines and their yield instructions, Invoke, Time and Input.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -20,13 +19,12 @@ namespace UnityEngine
         static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
         static HashSet<string> keysPressed = new HashSet<string>();
         static HashSet<string> keysDown = new HashSet<string>();
-        static bool inFrame, inEndOfFrame;
 
         internal static double time;
         internal static int frame;
 
         /// <summary>Seconds of game time per frame.</summary>
-        public static float TimeStep { get; set; } = 0.02f;
+        public static float TimeStep => 0.02f;
 
         /// <summary>The scene's root objects (a copy).</summary>
         public static GameObject[] RootObjects => roots.ToArray();
@@ -35,11 +33,7 @@ namespace UnityEngine
         public static void PressKey(string key) => keysPressed.Add(key);
 
         /// <summary>Runs a coroutine on the loop, tied to no scene object.</summary>
-        public static Coroutine StartCoroutine(IEnumerator routine)
-        {
-            if (routine == null) throw new ArgumentNullException(nameof(routine));
-            return RunCoroutine(routine, null);
-        }
+        public static Coroutine StartCoroutine(IEnumerator routine) => RunCoroutine(routine, null);
 
         public static void RunFrames(int count)
         {
@@ -48,34 +42,23 @@ namespace UnityEngine
 
         public static void RunFrame()
         {
-            if (inFrame) throw new InvalidOperationException("RunFrame called from inside a frame");
-            inFrame = true;
-            try
-            {
-                frame++;
-                time += (double)(decimal)TimeStep; // 0.02f counts as 0.02, so Time.time stays on round values
-                keysDown = keysPressed;
-                keysPressed = new HashSet<string>();
+            frame++;
+            time += (double)(decimal)TimeStep; // 0.02f counts as 0.02, so Time.time stays on round values
+            keysDown = keysPressed;
+            keysPressed = new HashSet<string>();
 
-                RunStarts();
-                foreach (var mb in behaviours.ToArray())
-                    if (mb.started && mb.enableSent && !mb.destroyed && mb.gameObject.activeInHierarchy)
-                        mb.SendMessageByName("Update");
+            RunStarts();
+            foreach (var mb in behaviours.ToArray())
+                if (mb.started && mb.enableSent && mb.gameObject.activeInHierarchy)
+                    mb.SendMessageByName("Update");
 
-                foreach (var c in coroutines.ToArray())
-                    if (c.ReadyInFrame()) c.Step();
-                RunInvokes();
+            foreach (var c in coroutines.ToArray())
+                if (c.ReadyInFrame()) c.Step();
+            RunInvokes();
 
-                inEndOfFrame = true;
-                foreach (var c in coroutines.ToArray())
-                    if (c.ReadyAtEndOfFrame()) c.Step();
-            }
-            finally
-            {
-                inEndOfFrame = false;
-                inFrame = false;
-                keysDown.Clear();
-            }
+            foreach (var c in coroutines.ToArray())
+                if (c.ReadyAtEndOfFrame()) c.Step();
+            keysDown.Clear();
         }
 
         static void RunStarts()
@@ -86,7 +69,7 @@ namespace UnityEngine
                 any = false;
                 foreach (var mb in behaviours.ToArray())
                 {
-                    if (!mb.started && mb.enableSent && !mb.destroyed && mb.gameObject.activeInHierarchy)
+                    if (!mb.started && mb.enableSent && mb.gameObject.activeInHierarchy)
                     {
                         any = true;
                         mb.SendStart();
@@ -100,16 +83,12 @@ namespace UnityEngine
             foreach (var invoke in invokes.ToArray())
             {
                 if (frame < invoke.minFrame || time + Epsilon < invoke.due) continue;
-                invokes.Remove(invoke);
-                if (!invoke.target.destroyed) MonoBehaviour.CallLogged(invoke.target, invoke.method);
+                if (invokes.Remove(invoke)) invoke.method.Invoke(invoke.target, null); // not if destroyed meanwhile
             }
         }
 
         internal const double Epsilon = 1e-5;
-        internal static bool KeyDown(string key) => key != null && keysDown.Contains(key);
-
-        /// <summary>The frame a "wait for end of frame" ends in: this one unless its end has begun.</summary>
-        internal static int EndOfFrameTarget => inFrame && !inEndOfFrame ? frame : frame + 1;
+        internal static bool KeyDown(string key) => keysDown.Contains(key);
 
         internal static Coroutine RunCoroutine(IEnumerator routine, MonoBehaviour owner)
         {
@@ -147,37 +126,32 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
     /// <summary>Resumes a coroutine after the given seconds of game time (at the earliest next frame).</summary>
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
     /// <summary>Resumes a coroutine at the end of the frame, after every Update.</summary>
-    public class WaitForEndOfFrame : YieldInstruction
+    public class WaitForEndOfFrame
     {
     }
 
     /// <summary>
     /// A running coroutine. Yielding null (or anything else not named here) waits a frame; an
-    /// IEnumerator runs to its end first; a Coroutine is waited for.
+    /// IEnumerator runs to its end first.
     /// </summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
-        enum Wait { Frame, Seconds, EndOfFrame, Other }
+        enum Wait { Frame, Seconds, EndOfFrame }
 
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal readonly MonoBehaviour owner;
-        bool done, running;
+        bool done;
         Wait wait;
         int resumeFrame;
         double resumeTime;
-        Coroutine waitFor;
 
         internal Coroutine(IEnumerator routine, MonoBehaviour owner)
         {
@@ -187,17 +161,20 @@ namespace UnityEngine
 
         internal bool ReadyInFrame()
         {
-            if (done || running) return false;
+            if (done) return false;
             switch (wait)
             {
                 case Wait.Frame: return Engine.frame >= resumeFrame;
                 case Wait.Seconds: return Engine.frame >= resumeFrame && Engine.time + Engine.Epsilon >= resumeTime;
-                case Wait.Other: return waitFor.done;
                 default: return false;
             }
         }
 
-        internal bool ReadyAtEndOfFrame() => !done && !running && wait == Wait.EndOfFrame && Engine.frame >= resumeFrame;
+        /// <summary>
+        /// Any end of frame after the yield: the frame loop steps each coroutine once per phase, so
+        /// one that yields at the end of a frame waits for the next one.
+        /// </summary>
+        internal bool ReadyAtEndOfFrame() => !done && wait == Wait.EndOfFrame;
 
         internal void Stop()
         {
@@ -208,60 +185,36 @@ namespace UnityEngine
         /// <summary>Runs until the coroutine has to wait, or ends.</summary>
         internal void Step()
         {
-            running = true;
-            try
+            while (stack.Count > 0)
             {
-                while (!done && stack.Count > 0)
+                var top = stack.Peek();
+                bool moved = top.MoveNext();
+                if (done) return;
+                if (!moved)
                 {
-                    var top = stack.Peek();
-                    bool moved;
-                    try
-                    {
-                        moved = top.MoveNext();
-                    }
-                    catch (Exception e)
-                    {
-                        Debug.LogError(e);
-                        Stop();
-                        return;
-                    }
-                    if (done) return;
-                    if (!moved)
-                    {
-                        stack.Pop();
-                        continue;
-                    }
-                    switch (top.Current)
-                    {
-                        case IEnumerator nested:
-                            stack.Push(nested);
-                            continue;
-                        case Coroutine other:
-                            if (other.done || other == this) continue;
-                            wait = Wait.Other;
-                            waitFor = other;
-                            return;
-                        case WaitForSeconds seconds:
-                            wait = Wait.Seconds;
-                            resumeFrame = Engine.frame + 1;
-                            resumeTime = Engine.time + seconds.seconds;
-                            return;
-                        case WaitForEndOfFrame _:
-                            wait = Wait.EndOfFrame;
-                            resumeFrame = Engine.EndOfFrameTarget;
-                            return;
-                        default:
-                            wait = Wait.Frame;
-                            resumeFrame = Engine.frame + 1;
-                            return;
-                    }
+                    stack.Pop();
+                    continue;
                 }
-                if (!done) Stop();
+                switch (top.Current)
+                {
+                    case IEnumerator nested:
+                        stack.Push(nested);
+                        continue;
+                    case WaitForSeconds seconds:
+                        wait = Wait.Seconds;
+                        resumeFrame = Engine.frame + 1;
+                        resumeTime = Engine.time + seconds.seconds;
+                        return;
+                    case WaitForEndOfFrame _:
+                        wait = Wait.EndOfFrame;
+                        return;
+                    default:
+                        wait = Wait.Frame;
+                        resumeFrame = Engine.frame + 1;
+                        return;
+                }
             }
-            finally
-            {
-                running = false;
-            }
+            Stop();
         }
     }
 

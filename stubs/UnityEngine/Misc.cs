@@ -26,20 +26,9 @@ namespace UnityEngine
 
         public static int GetInt(string key) => GetInt(key, 0);
 
-        public static int GetInt(string key, int defaultValue)
-        {
-            lock (ints) return ints.TryGetValue(key, out var value) ? value : defaultValue;
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            lock (ints) ints[key] = value;
-        }
-
-        public static void DeleteAll()
-        {
-            lock (ints) ints.Clear();
-        }
+        public static int GetInt(string key, int defaultValue) => ints.TryGetValue(key, out var value) ? value : defaultValue;
+        public static void SetInt(string key, int value) => ints[key] = value;
+        public static void DeleteAll() => ints.Clear();
     }
 
     public static class Application
@@ -96,36 +85,28 @@ namespace UnityEngine
     /// <summary>No Android here: each call prints what it would call and returns default(T).</summary>
     public class AndroidJavaObject : IDisposable
     {
-        readonly string javaName;
+        protected readonly string javaName;
 
-        public AndroidJavaObject(string className, params object[] args) => javaName = className;
+        internal AndroidJavaObject(string javaName) => this.javaName = javaName;
 
-        public T Call<T>(string methodName, params object[] args)
-        {
-            var call = javaName + "." + methodName + "(" + string.Join(", ", args ?? Array.Empty<object>()) + ")";
-            Console.Out.WriteLine("Android call: " + call);
-            return Result<T>(call);
-        }
+        public T Call<T>(string methodName, params object[] args) =>
+            Result<T>("Android call: ", javaName + "." + methodName + "(" + string.Join(", ", args) + ")");
 
         public void Dispose() { }
 
-        /// <summary>default(T), or a stand-in object when T is AndroidJavaObject.</summary>
-        protected static T Result<T>(string javaName) =>
-            typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(javaName) : default;
+        /// <summary>Prints what is reached, then returns default(T), or a stand-in object when T is AndroidJavaObject.</summary>
+        protected static T Result<T>(string kind, string reached)
+        {
+            Console.Out.WriteLine(kind + reached);
+            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(reached) : default;
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        readonly string className;
+        public AndroidJavaClass(string className) : base(className) { }
 
-        public AndroidJavaClass(string className) : base(className) => this.className = className;
-
-        public T GetStatic<T>(string fieldName)
-        {
-            var field = className + "." + fieldName;
-            Console.Out.WriteLine("Android static field: " + field);
-            return Result<T>(field);
-        }
+        public T GetStatic<T>(string fieldName) => Result<T>("Android static field: ", javaName + "." + fieldName);
     }
 
     /// <summary>Marks a non-public field as serialized (AddComponent fills it like a public one).</summary>
@@ -139,12 +120,11 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Names a component the class needs. Only RectTransform is acted on: it makes the transform a RectTransform.</summary>
+    /// <summary>Names a component the class needs; nothing acts on it here.</summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public RequireComponent(Type requiredComponent) => Type = requiredComponent;
-        public Type Type { get; }
+        public RequireComponent(Type requiredComponent) { }
     }
 }
 
@@ -154,7 +134,6 @@ namespace UnityEngine.Serialization
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class FormerlySerializedAsAttribute : Attribute
     {
-        public FormerlySerializedAsAttribute(string oldName) => this.oldName = oldName;
-        public string oldName { get; }
+        public FormerlySerializedAsAttribute(string oldName) { }
     }
 }

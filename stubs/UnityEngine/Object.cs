@@ -12,15 +12,6 @@ namespace UnityEngine
     /// <summary>Base of everything that lives in the scene.</summary>
     public class Object
     {
-        string _name = "";
-        internal bool destroyed;
-
-        public virtual string name
-        {
-            get => _name;
-            set => _name = value ?? "";
-        }
-
         /// <summary>
         /// Destroys at once. A GameObject gets OnDisable (if it was active), then OnDestroy on each
         /// of its behaviours that had woken, children too, and leaves the scene. A component goes
@@ -28,19 +19,16 @@ namespace UnityEngine
         /// </summary>
         public static void Destroy(Object obj)
         {
-            if (obj == null || obj.destroyed) return;
-            if (obj is GameObject go) go.DestroyObject();
-            else if (obj is Component c && c.gameObject != null) c.gameObject.DestroyComponent(c);
-            else obj.destroyed = true;
+            if (obj is GameObject go && !go.destroyed) go.DestroyObject();
+            else if (obj is Component c) c.gameObject.DestroyComponent(c);
         }
-
-        public override string ToString() => name + " (" + GetType().FullName + ")";
     }
 
     public class GameObject : Object
     {
         readonly List<Component> components = new List<Component>();
         bool _activeSelf = true;
+        internal bool destroyed;
 
         public GameObject() : this("New Game Object") { }
 
@@ -52,6 +40,7 @@ namespace UnityEngine
             Engine.roots.Add(this);
         }
 
+        public string name { get; set; }
         public Transform transform { get; private set; }
         public GameObject gameObject => this;
         public bool activeSelf => _activeSelf;
@@ -61,7 +50,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (destroyed || _activeSelf == value) return;
+            if (_activeSelf == value) return;
             bool was = activeInHierarchy;
             _activeSelf = value;
             if (was != activeInHierarchy) HierarchyActiveChanged(!was);
@@ -71,18 +60,12 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            if (destroyed || type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract
-                || type.ContainsGenericParameters)
-            {
-                Debug.LogError("AddComponent: cannot add " + type + " to " + name);
-                return null;
-            }
             if (typeof(Transform).IsAssignableFrom(type))
             {
                 if (typeof(RectTransform).IsAssignableFrom(type)) UseRectTransform();
                 return transform;
             }
-            if (NeedsRectTransform(type)) UseRectTransform();
+            if (typeof(UIBehaviour).IsAssignableFrom(type) || typeof(Canvas).IsAssignableFrom(type)) UseRectTransform();
 
             var component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
@@ -99,7 +82,7 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             foreach (var c in components)
-                if (!c.destroyed && c is T found) return found;
+                if (c is T found) return found;
             return default;
         }
 
@@ -115,17 +98,9 @@ namespace UnityEngine
         {
             if (!activeInHierarchy) return;
             foreach (var c in components)
-                if (!c.destroyed && c is T t) found.Add(t);
+                if (c is T t) found.Add(t);
             foreach (var child in transform.children)
                 child.gameObject.CollectInChildren(found);
-        }
-
-        static bool NeedsRectTransform(Type type)
-        {
-            if (typeof(UIBehaviour).IsAssignableFrom(type)) return true;
-            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (r.Type != null && typeof(RectTransform).IsAssignableFrom(r.Type)) return true;
-            return false;
         }
 
         /// <summary>Swaps the Transform for a RectTransform, keeping parent, children, position and scale.</summary>
@@ -149,7 +124,6 @@ namespace UnityEngine
                 siblings[siblings.IndexOf(old)] = rt;
             }
             foreach (var child in rt.children) child.parentTransform = rt;
-            old.destroyed = true;
         }
 
         /// <summary>Sends Awake/OnEnable (on) or OnDisable (off) down the hierarchy, parents first.</summary>
@@ -158,7 +132,7 @@ namespace UnityEngine
             foreach (var c in components.ToArray())
             {
                 if (activeInHierarchy != on) return;
-                if (c is MonoBehaviour mb && !mb.destroyed)
+                if (c is MonoBehaviour mb)
                 {
                     if (on) mb.SendEnable();
                     else mb.SendDisable();
@@ -173,19 +147,13 @@ namespace UnityEngine
 
         internal void DestroyComponent(Component c)
         {
-            if (c is Transform)
-            {
-                Debug.LogError("Destroying the Transform of " + name + " is not allowed; destroy the GameObject");
-                return;
-            }
+            components.Remove(c);
             if (c is MonoBehaviour mb)
             {
                 mb.SendDisable();
                 if (mb.awoken) mb.SendMessageByName("OnDestroy");
                 Engine.Forget(mb);
             }
-            c.destroyed = true;
-            components.Remove(c);
         }
 
         internal void DestroyObject()
@@ -204,12 +172,11 @@ namespace UnityEngine
             destroyed = true;
             foreach (var c in components.ToArray())
             {
-                if (c is MonoBehaviour mb && !mb.destroyed)
+                if (c is MonoBehaviour mb)
                 {
                     if (mb.awoken) mb.SendMessageByName("OnDestroy");
                     Engine.Forget(mb);
                 }
-                c.destroyed = true;
             }
             foreach (var child in transform.children.ToArray())
                 child.gameObject.SendDestroy();
@@ -219,18 +186,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform => gameObject?.transform;
-
-        /// <summary>A component's name is its GameObject's name.</summary>
-        public override string name
-        {
-            get => gameObject != null ? gameObject.name : base.name;
-            set
-            {
-                if (gameObject != null) gameObject.name = value;
-                else base.name = value;
-            }
-        }
+        public Transform transform => gameObject.transform;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
@@ -254,30 +210,16 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            if (routine == null)
+            if (!gameObject.activeInHierarchy)
             {
-                Debug.LogError("StartCoroutine: routine is null on " + name);
-                return null;
-            }
-            if (destroyed || gameObject == null || !gameObject.activeInHierarchy)
-            {
-                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + gameObject.name + "' is inactive!");
                 return null;
             }
             return Engine.RunCoroutine(routine, this);
         }
 
         /// <summary>Calls the named parameterless method (any access level) after the given game time.</summary>
-        public void Invoke(string methodName, float time)
-        {
-            var method = FindMethod(GetType(), methodName);
-            if (method == null)
-            {
-                Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
-                return;
-            }
-            Engine.AddInvoke(this, method, time);
-        }
+        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, FindMethod(GetType(), methodName), time);
 
         public static void print(object message) => Debug.Log(message);
 
@@ -288,7 +230,7 @@ namespace UnityEngine
                 awoken = true;
                 SendMessageByName("Awake");
             }
-            if (!destroyed && !enableSent && gameObject.activeInHierarchy)
+            if (!enableSent && gameObject.activeInHierarchy)
             {
                 enableSent = true;
                 SendMessageByName("OnEnable");
@@ -306,42 +248,16 @@ namespace UnityEngine
         internal void SendStart()
         {
             started = true;
-            if (SendMessageByName("Start") is IEnumerator routine && gameObject.activeInHierarchy)
-                Engine.RunCoroutine(routine, this);
+            if (SendMessageByName("Start") is IEnumerator routine) Engine.RunCoroutine(routine, this);
         }
 
-        /// <summary>Calls the message if the class has it; an exception is logged, as Unity does.</summary>
+        /// <summary>Calls the message if the class has it.</summary>
         internal object SendMessageByName(string message)
         {
-            var method = FindMessage(GetType(), message);
-            if (method == null) return null;
-            return CallLogged(this, method);
-        }
-
-        internal static object CallLogged(object target, MethodInfo method)
-        {
-            try
-            {
-                return method.Invoke(target, null);
-            }
-            catch (TargetInvocationException e)
-            {
-                Debug.LogError(e.InnerException ?? e);
-                return null;
-            }
-        }
-
-        static MethodInfo FindMessage(Type type, string message)
-        {
-            lock (messageCache)
-            {
-                if (!messageCache.TryGetValue((type, message), out var method))
-                {
-                    method = FindMethod(type, message);
-                    messageCache[(type, message)] = method;
-                }
-                return method;
-            }
+            var type = GetType();
+            if (!messageCache.TryGetValue((type, message), out var method))
+                messageCache[(type, message)] = method = FindMethod(type, message);
+            return method?.Invoke(this, null);
         }
 
         internal static MethodInfo FindMethod(Type type, string methodName)
@@ -351,7 +267,7 @@ namespace UnityEngine
             for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 var method = t.GetMethod(methodName, flags, null, Type.EmptyTypes, null);
-                if (method != null && !method.IsGenericMethodDefinition) return method;
+                if (method != null) return method;
             }
             return null;
         }
@@ -365,16 +281,9 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        public Transform parent
-        {
-            get => parentTransform;
-            set => SetParent(value, true);
-        }
-
+        public Transform parent => parentTransform;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-
-        public void SetParent(Transform parent) => SetParent(parent, true);
 
         /// <summary>
         /// Moves this object under parent (null: a scene root). With worldPositionStays the local
@@ -382,15 +291,7 @@ namespace UnityEngine
         /// </summary>
         public void SetParent(Transform parent, bool worldPositionStays)
         {
-            if (parent == parentTransform || destroyed) return;
-            for (var t = parent; t != null; t = t.parentTransform)
-            {
-                if (t == this)
-                {
-                    Debug.LogError("SetParent: " + name + " cannot go under its own child");
-                    return;
-                }
-            }
+            if (parent == parentTransform) return;
             var go = gameObject;
             bool wasActive = go.activeInHierarchy;
             var worldPosition = WorldPosition;
@@ -439,53 +340,36 @@ namespace UnityEngine
     /// <summary>Fills serialized fields the way Unity's deserializer leaves a freshly added component.</summary>
     static class SerializedFields
     {
-        const int MaxDepth = 7;
-
-        internal static void Fill(object target) => Fill(target, target.GetType(), 0);
-
-        static void Fill(object target, Type type, int depth)
+        internal static void Fill(object target)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic
                                        | BindingFlags.DeclaredOnly;
-            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+            for (var t = target.GetType(); t != typeof(object); t = t.BaseType)
             {
                 foreach (var field in t.GetFields(flags))
                 {
-                    if (field.IsInitOnly || field.IsLiteral || field.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     if (!field.IsPublic && !field.IsDefined(typeof(SerializeField), false)) continue;
                     if (field.FieldType.IsValueType || field.GetValue(target) != null) continue;
-                    var value = NewEmpty(field.FieldType, depth);
+                    var value = NewEmpty(field.FieldType);
                     if (value != null) field.SetValue(target, value);
                 }
             }
         }
 
-        static object NewEmpty(Type type, int depth)
+        static object NewEmpty(Type type)
         {
             if (type == typeof(string)) return "";
             if (type.IsArray) return type.GetArrayRank() == 1 ? Array.CreateInstance(type.GetElementType(), 0) : null;
-            if (type.ContainsGenericParameters || type.IsAbstract || type.IsInterface) return null;
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)
+                || typeof(Events.UnityEventBase).IsAssignableFrom(type))
                 return Activator.CreateInstance(type);
-            if (typeof(Events.UnityEventBase).IsAssignableFrom(type))
-                return Create(type);
-            if (type.IsClass && depth < MaxDepth && type.IsDefined(typeof(SerializableAttribute), false)
-                && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)
-                && type.Assembly != typeof(object).Assembly
-                && !(type.Namespace != null && type.Namespace.StartsWith("System", StringComparison.Ordinal)))
+            if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type))
             {
-                var value = Create(type);
-                if (value != null) Fill(value, type, depth + 1);
+                var value = Activator.CreateInstance(type, true);
+                Fill(value);
                 return value;
             }
             return null;
-        }
-
-        static object Create(Type type)
-        {
-            var ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                null, Type.EmptyTypes, null);
-            return ctor?.Invoke(null);
         }
     }
 }

@@ -53,11 +53,7 @@ namespace UnityEngine.EventSystems
     {
     }
 
-    public interface IEventSystemHandler
-    {
-    }
-
-    public interface IPointerClickHandler : IEventSystemHandler
+    public interface IPointerClickHandler
     {
         void OnPointerClick(PointerEventData eventData);
     }
@@ -87,18 +83,16 @@ namespace UnityEngine.UI
         public RectTransform rectTransform => (RectTransform)transform;
     }
 
-    /// <summary>A click (Click, or a pointer click) runs onClick when interactable and active.</summary>
-    public class Button : UIBehaviour, IPointerClickHandler
+    /// <summary>A click runs onClick when interactable and active.</summary>
+    public class Button : UIBehaviour
     {
-        public UnityEvent onClick { get; set; } = new UnityEvent();
+        public UnityEvent onClick { get; } = new UnityEvent();
         public bool interactable { get; set; } = true;
 
         public void Click()
         {
-            if (interactable && !destroyed && gameObject.activeInHierarchy) onClick.Invoke();
+            if (interactable && gameObject.activeInHierarchy) onClick.Invoke();
         }
-
-        public void OnPointerClick(PointerEventData eventData) => Click();
     }
 
     /// <summary>Setting isOn to a new value raises onValueChanged with it.</summary>
@@ -106,7 +100,7 @@ namespace UnityEngine.UI
     {
         bool _isOn = true;
 
-        public UnityEvent<bool> onValueChanged { get; set; } = new UnityEvent<bool>();
+        public UnityEvent<bool> onValueChanged { get; } = new UnityEvent<bool>();
 
         public bool isOn
         {
@@ -123,8 +117,8 @@ namespace UnityEngine.UI
     /// <summary>Grid settings only; nothing is laid out.</summary>
     public class GridLayoutGroup : UIBehaviour
     {
-        public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
-        public enum Axis { Horizontal, Vertical }
+        public enum Corner { UpperLeft }
+        public enum Axis { Horizontal }
 
         public Corner startCorner { get; set; }
         public Axis startAxis { get; set; }
@@ -132,14 +126,13 @@ namespace UnityEngine.UI
         public Vector2 cellSize { get; set; } = new Vector2(100, 100);
         public Vector2 spacing { get; set; }
         public int constraintCount { get; set; } = 2;
-        public RectOffset padding { get; set; } = new RectOffset();
+        public RectOffset padding { get; } = new RectOffset();
     }
 }
 
 namespace UnityEngine
 {
     /// <summary>The root of a UI; its object gets a RectTransform.</summary>
-    [RequireComponent(typeof(RectTransform))]
     public class Canvas : Behaviour
     {
     }

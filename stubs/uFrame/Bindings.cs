@@ -78,7 +78,6 @@ namespace uFrame.MVVM.Bindings
             void Add(T item)
             {
                 var child = createView(item);
-                if (child == null) return;
                 child.transform.SetParent(parent != null ? parent : view.transform, false);
                 views.Add(new KeyValuePair<T, ViewBase>(item, child));
                 added?.Invoke(child);
@@ -87,7 +86,6 @@ namespace uFrame.MVVM.Bindings
             void Remove(T item)
             {
                 var index = views.FindIndex(pair => ReferenceEquals(pair.Key, item));
-                if (index < 0) return;
                 var child = views[index].Value;
                 views.RemoveAt(index);
                 removed?.Invoke(child);

@@ -25,7 +25,7 @@ namespace uFrame.IOC
             public object Instance;
         }
 
-        // In registration order; a new registration of the same type and name replaces the old one.
+        // In registration order.
         private readonly List<Registration> _registrations = new List<Registration>();
 
         /// <summary>View model type -> the controller that creates it (filled by RegisterController).</summary>
@@ -38,8 +38,6 @@ namespace uFrame.IOC
 
         public void RegisterInstance(Type type, object instance, string name = null)
         {
-            if (type == null) throw new ArgumentNullException(nameof(type));
-            _registrations.RemoveAll(r => r.Type == type && r.Name == name);
             _registrations.Add(new Registration { Type = type, Name = name, Instance = instance });
         }
 
@@ -49,32 +47,16 @@ namespace uFrame.IOC
             return instance is T typed ? typed : default;
         }
 
-        /// <summary>
-        /// The instance registered under exactly this type and name, else the latest one registered
-        /// under this name whose instance is of this type; null when there is none.
-        /// </summary>
+        /// <summary>The instance registered under exactly this type and name; null when there is none.</summary>
         public object Resolve(Type type, string name = null)
         {
-            var exact = _registrations.FirstOrDefault(r => r.Type == type && r.Name == name);
-            if (exact != null) return exact.Instance;
-            for (int i = _registrations.Count - 1; i >= 0; i--)
-            {
-                var r = _registrations[i];
-                if (r.Name == name && type.IsInstanceOfType(r.Instance)) return r.Instance;
-            }
-            return null;
+            return _registrations.FirstOrDefault(r => r.Type == type && r.Name == name)?.Instance;
         }
 
-        /// <summary>Every distinct registered instance of type T, whatever its name.</summary>
+        /// <summary>Every registered instance of type T, whatever its name.</summary>
         public IEnumerable<T> ResolveAll<T>()
         {
-            var seen = new HashSet<object>(ReferenceEqualityComparer.Instance);
-            var result = new List<T>();
-            foreach (var r in _registrations)
-            {
-                if (r.Instance is T typed && seen.Add(r.Instance)) result.Add(typed);
-            }
-            return result;
+            return _registrations.Select(r => r.Instance).OfType<T>().ToList();
         }
 
         /// <summary>
@@ -97,7 +79,7 @@ namespace uFrame.IOC
                 foreach (var property in type.GetProperties(flags))
                 {
                     var inject = property.GetCustomAttribute<InjectAttribute>();
-                    if (inject == null || property.SetMethod == null) continue;
+                    if (inject == null) continue;
                     var value = Resolve(property.PropertyType, inject.Name);
                     if (value != null) property.SetValue(obj, value);
                 }

@@ -43,27 +43,23 @@ namespace uFrame.Kernel
 
         public void Publish(object evt)
         {
-            if (evt == null) return;
             if (_channels.TryGetValue(evt.GetType(), out var channel)) channel.Send(evt);
         }
     }
 
     /// <summary>
-    /// The scene's kernel. Its Start boots the game: registers the aggregator and the container,
-    /// runs the SystemLoaders on its children, registers the services on its children by their
-    /// type, injects the services and the registered controllers, calls Setup on each (services
-    /// first, then controllers), and then marks the kernel loaded.
+    /// The scene's kernel. Its Start boots the game: runs the SystemLoaders on its children,
+    /// registers the services on its children by their type, injects the services and the
+    /// registered controllers, calls Setup on each (services first, then controllers), and then
+    /// marks the kernel loaded.
     /// </summary>
     public class uFrameKernel : MonoBehaviour
     {
-        private static UFrameContainer _container;
-        private static IEventAggregator _eventAggregator;
+        /// <summary>The process-wide container.</summary>
+        public static UFrameContainer Container { get; } = new UFrameContainer();
 
-        /// <summary>The shared container; made on first use, dropped when the kernel is destroyed.</summary>
-        public static UFrameContainer Container => _container ??= new UFrameContainer();
-
-        /// <summary>The shared aggregator; made on first use, dropped when the kernel is destroyed.</summary>
-        public static IEventAggregator EventAggregator => _eventAggregator ??= new EventAggregator();
+        /// <summary>The process-wide aggregator.</summary>
+        public static IEventAggregator EventAggregator { get; } = new EventAggregator();
 
         public static bool IsKernelLoaded { get; private set; }
 
@@ -71,10 +67,6 @@ namespace uFrame.Kernel
         {
             var container = Container;
             var aggregator = EventAggregator;
-            container.RegisterInstance<IEventAggregator>(aggregator);
-            container.RegisterInstance<UFrameContainer>(container);
-            container.RegisterInstance<uFrameKernel>(this);
-
             foreach (var loader in GetComponentsInChildren<SystemLoader>())
             {
                 loader.Container = container;
@@ -92,20 +84,9 @@ namespace uFrame.Kernel
             foreach (var service in services) container.Inject(service);
             foreach (var controller in controllers) container.Inject(controller);
             foreach (var service in services) service.Setup();
-            foreach (var controller in controllers)
-            {
-                controller.Setup();
-                controller.InitializePending();
-            }
+            foreach (var controller in controllers) controller.Setup();
 
             IsKernelLoaded = true;
-        }
-
-        protected virtual void OnDestroy()
-        {
-            IsKernelLoaded = false;
-            _container = null;
-            _eventAggregator = null;
         }
     }
 

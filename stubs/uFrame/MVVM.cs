@@ -15,11 +15,11 @@ namespace uFrame.MVVM
         /// <summary>Keeps the aggregator, then calls Bind so subclasses make their properties and signals.</summary>
         public ViewModel(IEventAggregator aggregator)
         {
-            Aggregator = aggregator;
+            _aggregator = aggregator;
             Bind();
         }
 
-        public IEventAggregator Aggregator { get; set; }
+        private readonly IEventAggregator _aggregator;
 
         public string Identifier { get; set; }
 
@@ -45,7 +45,7 @@ namespace uFrame.MVVM
 
         public void Publish(object evt)
         {
-            (Aggregator ?? uFrameKernel.EventAggregator).Publish(evt);
+            _aggregator.Publish(evt);
         }
     }
 
@@ -64,12 +64,7 @@ namespace uFrame.MVVM
 
         public P(ViewModel owner, string propertyName)
         {
-            Owner = owner;
-            PropertyName = propertyName;
         }
-
-        public ViewModel Owner { get; }
-        public string PropertyName { get; }
 
         public T Value
         {
@@ -107,18 +102,18 @@ namespace uFrame.MVVM
     {
         private readonly ObserverList<T> _observers = new ObserverList<T>();
 
+        private readonly ViewModel _viewModel;
+
         public Signal(ViewModel viewModel)
         {
-            ViewModel = viewModel;
+            _viewModel = viewModel;
         }
-
-        public ViewModel ViewModel { get; }
 
         public Action<T> Action { get; set; }
 
         public void OnNext(T command)
         {
-            command.Sender = ViewModel;
+            command.Sender = _viewModel;
             Action?.Invoke(command);
             _observers.OnNext(command);
         }
@@ -136,18 +131,9 @@ namespace uFrame.MVVM
         private readonly ObserverList<T> _added = new ObserverList<T>();
         private readonly ObserverList<T> _removed = new ObserverList<T>();
 
-        public ModelCollection()
-        {
-        }
-
         public ModelCollection(ViewModel owner, string propertyName)
         {
-            Owner = owner;
-            PropertyName = propertyName;
         }
-
-        public ViewModel Owner { get; }
-        public string PropertyName { get; }
 
         /// <summary>Each item added, after it is in the list.</summary>
         public IObservable<T> Added => _added;
@@ -170,11 +156,9 @@ namespace uFrame.MVVM
             foreach (var item in items) Add(item);
         }
 
-        public bool Remove(T item)
+        public void Remove(T item)
         {
-            if (!_items.Remove(item)) return false;
-            _removed.OnNext(item);
-            return true;
+            if (_items.Remove(item)) _removed.OnNext(item);
         }
 
         public void Clear()
@@ -188,37 +172,22 @@ namespace uFrame.MVVM
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    /// <summary>Describes one of a view model's commands (FillCommands).</summary>
+    /// <summary>Describes one of a view model's commands (FillCommands); nothing reads it here.</summary>
     public class ViewModelCommandInfo
     {
         public ViewModelCommandInfo(string name, object signal)
         {
-            Name = name;
-            Signal = signal;
         }
 
-        public string Name { get; }
-        public object Signal { get; }
         public Type ParameterType { get; set; }
     }
 
-    /// <summary>Describes one of a view model's properties or collections (FillProperties).</summary>
+    /// <summary>Describes one of a view model's properties or collections (FillProperties); nothing reads it here.</summary>
     public class ViewModelPropertyInfo
     {
         public ViewModelPropertyInfo(object property, bool isElement, bool isCollection, bool isComputed, bool isDetail)
         {
-            Property = property;
-            IsElement = isElement;
-            IsCollection = isCollection;
-            IsComputed = isComputed;
-            IsDetail = isDetail;
         }
-
-        public object Property { get; }
-        public bool IsElement { get; }
-        public bool IsCollection { get; }
-        public bool IsComputed { get; }
-        public bool IsDetail { get; }
     }
 
     public interface IViewModelManager : IEnumerable
@@ -227,14 +196,14 @@ namespace uFrame.MVVM
         void Remove(ViewModel viewModel);
     }
 
-    /// <summary>A plain list of view models (each at most once).</summary>
-    public class ViewModelManager : IViewModelManager, IEnumerable<ViewModel>
+    /// <summary>A plain list of view models.</summary>
+    public class ViewModelManager : IViewModelManager
     {
         private readonly List<ViewModel> _viewModels = new List<ViewModel>();
 
         public void Add(ViewModel viewModel)
         {
-            if (viewModel != null && !_viewModels.Contains(viewModel)) _viewModels.Add(viewModel);
+            _viewModels.Add(viewModel);
         }
 
         public void Remove(ViewModel viewModel)
@@ -242,36 +211,23 @@ namespace uFrame.MVVM
             _viewModels.Remove(viewModel);
         }
 
-        public IEnumerator<ViewModel> GetEnumerator() => _viewModels.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public IEnumerator GetEnumerator() => _viewModels.GetEnumerator();
     }
 
     /// <summary>
     /// Creates and initializes the view models of one type and handles their commands.
     /// Create(identifier) = CreateEmpty, set Identifier, register in the container (by runtime
-    /// type and identifier), inject, Initialize; view models created before Setup are injected
-    /// again and initialized at Setup.
+    /// type and identifier), inject, Initialize; view models created before Setup are initialized
+    /// at Setup.
     /// </summary>
     public class Controller
     {
-        private UFrameContainer _container;
-        private IEventAggregator _eventAggregator;
         private bool _isSetUp;
         private readonly List<ViewModel> _pending = new List<ViewModel>();
 
-        /// <summary>Set by RegisterController; the kernel's container until then.</summary>
-        public UFrameContainer Container
-        {
-            get { return _container ?? uFrameKernel.Container; }
-            set { _container = value; }
-        }
+        public UFrameContainer Container { get; set; } = uFrameKernel.Container;
 
-        /// <summary>Set by RegisterController; the kernel's aggregator until then.</summary>
-        public IEventAggregator EventAggregator
-        {
-            get { return _eventAggregator ?? uFrameKernel.EventAggregator; }
-            set { _eventAggregator = value; }
-        }
+        public IEventAggregator EventAggregator { get; set; } = uFrameKernel.EventAggregator;
 
         public IObservable<T> OnEvent<T>()
         {
@@ -286,19 +242,9 @@ namespace uFrame.MVVM
         /// <summary>Marks the controller set up and initializes the view models it created before.</summary>
         public virtual void Setup()
         {
-            InitializePending();
-        }
-
-        internal void InitializePending()
-        {
             _isSetUp = true;
-            while (_pending.Count > 0)
-            {
-                var viewModel = _pending[0];
-                _pending.RemoveAt(0);
-                Container.Inject(viewModel);
-                Initialize(viewModel);
-            }
+            foreach (var viewModel in _pending) Initialize(viewModel);
+            _pending.Clear();
         }
 
         public virtual void Initialize(ViewModel viewModel)
@@ -308,7 +254,6 @@ namespace uFrame.MVVM
         public ViewModel Create(string identifier)
         {
             var viewModel = CreateEmpty();
-            if (viewModel == null) return null;
             viewModel.Identifier = identifier;
             Container.RegisterInstance(viewModel.GetType(), viewModel, identifier);
             Container.Inject(viewModel);
@@ -330,42 +275,26 @@ namespace uFrame.MVVM
     public static class ContainerExtensions
     {
         /// <summary>
-        /// Registers the controller by type T (and by its runtime type), gives it the container and
-        /// its aggregator, and remembers it as the creator of the view model type its CreateEmpty
-        /// makes. The kernel injects and sets up every registered controller.
+        /// Registers the controller by type T and remembers it as the creator of the view model type
+        /// its CreateEmpty makes. The kernel injects and sets up every registered controller.
         /// </summary>
         public static void RegisterController<T>(this UFrameContainer container, T controller) where T : Controller
         {
             container.RegisterInstance<T>(controller);
-            if (controller.GetType() != typeof(T)) container.RegisterInstance(controller.GetType(), controller);
-            controller.Container = container;
-            controller.EventAggregator = container.Resolve<IEventAggregator>() ?? uFrameKernel.EventAggregator;
-            var sample = controller.CreateEmpty();
-            if (sample != null) container.ViewModelCreators[sample.GetType()] = controller;
+            container.ViewModelCreators[controller.CreateEmpty().GetType()] = controller;
         }
 
-        /// <summary>The controller creating exactly this view model type, else one creating a subtype of it.</summary>
+        /// <summary>The controller creating exactly this view model type, or null.</summary>
         internal static Controller ControllerFor(UFrameContainer container, Type viewModelType)
         {
-            if (container == null || viewModelType == null) return null;
-            if (container.ViewModelCreators.TryGetValue(viewModelType, out var exact)) return (Controller)exact;
-            if (viewModelType == typeof(ViewModel)) return null;
-            foreach (var pair in container.ViewModelCreators)
-            {
-                if (viewModelType.IsAssignableFrom(pair.Key)) return (Controller)pair.Value;
-            }
-            return null;
+            return container.ViewModelCreators.TryGetValue(viewModelType, out var controller) ? (Controller)controller : null;
         }
 
         /// <summary>A new, uninitialized view model: its controller's CreateEmpty, else its constructor.</summary>
         internal static ViewModel CreateEmptyViewModel(UFrameContainer container, Type viewModelType)
         {
-            var controller = ControllerFor(container, viewModelType);
-            var viewModel = controller?.CreateEmpty();
-            if (viewModel != null && viewModelType.IsInstanceOfType(viewModel)) return viewModel;
-            var withAggregator = viewModelType.GetConstructor(new[] { typeof(IEventAggregator) });
-            if (withAggregator != null) return (ViewModel)withAggregator.Invoke(new object[] { uFrameKernel.EventAggregator });
-            return (ViewModel)Activator.CreateInstance(viewModelType);
+            return ControllerFor(container, viewModelType)?.CreateEmpty()
+                   ?? (ViewModel)Activator.CreateInstance(viewModelType, uFrameKernel.EventAggregator);
         }
     }
 }

@@ -1,12 +1,9 @@
 // Stand-in for uFrame 1.6's serialization: the global ISerializerStream that view models Read and
 // Write through, and uFrame.Serialization.JsonStream, a JSON stream over System.Text.Json.
 // Written from the game's callers and DESIGN.md 3.5.
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json;
 using System.Text.Json.Nodes;
-using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;
 
@@ -29,15 +26,11 @@ namespace uFrame.Serialization
 {
     /// <summary>
     /// Write with new JsonStream() then ToJson(); read with new JsonStream(json). A nested view
-    /// model is a JSON object of its own Write (plus its type and Identifier); on reading it is made
-    /// by its registered controller's CreateEmpty (in Container, else the kernel's), else by its
-    /// constructor, then Read. Other values go through System.Text.Json. Missing names read as
-    /// default values.
+    /// model is a JSON object of its own Write; on reading it is made by its registered
+    /// controller's CreateEmpty, else by its constructor, then Read.
     /// </summary>
     public class JsonStream : ISerializerStream
     {
-        private const string TypeKey = "$type";
-        private const string IdentifierKey = "$id";
         private readonly JsonObject _json;
 
         public JsonStream()
@@ -47,20 +40,16 @@ namespace uFrame.Serialization
 
         public JsonStream(string json)
         {
-            _json = JsonNode.Parse(json) as JsonObject ?? new JsonObject();
+            _json = JsonNode.Parse(json).AsObject();
         }
 
         private JsonStream(JsonObject json, JsonStream parent)
         {
             _json = json;
             DeepSerialize = parent.DeepSerialize;
-            Container = parent.Container;
         }
 
         public bool DeepSerialize { get; set; }
-
-        /// <summary>Where nested view models' controllers are looked up; the kernel's when null.</summary>
-        public UFrameContainer Container { get; set; }
 
         public string ToJson()
         {
@@ -71,19 +60,19 @@ namespace uFrame.Serialization
 
         public int DeserializeInt(string name)
         {
-            return _json[name] is JsonValue value ? value.GetValue<int>() : 0;
+            return _json[name].GetValue<int>();
         }
 
         public void SerializeBool(string name, bool value) { _json[name] = value; }
 
         public bool DeserializeBool(string name)
         {
-            return _json[name] is JsonValue value && value.GetValue<bool>();
+            return _json[name].GetValue<bool>();
         }
 
         public void SerializeObject(string name, object value)
         {
-            _json[name] = ToNode(value);
+            _json[name] = ToNode((ViewModel)value);
         }
 
         public T DeserializeObject<T>(string name)
@@ -93,46 +82,30 @@ namespace uFrame.Serialization
 
         public void SerializeArray<T>(string name, IEnumerable<T> items)
         {
-            if (items == null) { _json[name] = null; return; }
             var array = new JsonArray();
-            foreach (var item in items) array.Add(ToNode(item));
+            foreach (var item in items) array.Add(ToNode((ViewModel)(object)item));
             _json[name] = array;
         }
 
         public IEnumerable<T> DeserializeObjectArray<T>(string name)
         {
-            if (!(_json[name] is JsonArray array)) return new List<T>();
-            return array.Select(FromNode<T>).ToList();
+            return _json[name].AsArray().Select(FromNode<T>).ToList();
         }
 
-        private JsonNode ToNode(object value)
+        private JsonNode ToNode(ViewModel viewModel)
         {
-            if (value == null) return null;
-            if (value is ViewModel viewModel)
-            {
-                var nested = new JsonStream(new JsonObject(), this);
-                nested._json[TypeKey] = viewModel.GetType().AssemblyQualifiedName;
-                nested._json[IdentifierKey] = viewModel.Identifier;
-                viewModel.Write(nested);
-                return nested._json;
-            }
-            return JsonSerializer.SerializeToNode(value, value.GetType());
+            if (viewModel == null) return null;
+            var nested = new JsonStream(new JsonObject(), this);
+            viewModel.Write(nested);
+            return nested._json;
         }
 
         private T FromNode<T>(JsonNode node)
         {
             if (node == null) return default;
-            if (typeof(ViewModel).IsAssignableFrom(typeof(T)) && node is JsonObject json)
-            {
-                var type = typeof(T);
-                var stored = json[TypeKey] is JsonValue typeName ? Type.GetType(typeName.GetValue<string>(), false) : null;
-                if (stored != null && type.IsAssignableFrom(stored) && !stored.IsAbstract) type = stored;
-                var viewModel = ContainerExtensions.CreateEmptyViewModel(Container ?? uFrameKernel.Container, type);
-                if (json[IdentifierKey] is JsonValue identifier) viewModel.Identifier = identifier.GetValue<string>();
-                viewModel.Read(new JsonStream(json, this));
-                return (T)(object)viewModel;
-            }
-            return node.Deserialize<T>();
+            var viewModel = ContainerExtensions.CreateEmptyViewModel(uFrameKernel.Container, typeof(T));
+            viewModel.Read(new JsonStream(node.AsObject(), this));
+            return (T)(object)viewModel;
         }
     }
 }

@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using uFrame.Kernel;
 using UnityEngine;
@@ -13,16 +12,14 @@ using UnityEngine;
 [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true)]
 public class UFGroup : Attribute
 {
-    public UFGroup(string name) { Name = name; }
-    public string Name { get; }
+    public UFGroup(string name) { }
 }
 
 /// <summary>Marks a view's bool field as the toggle of an inspector group (kept for the callers only).</summary>
 [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true)]
 public class UFToggleGroup : Attribute
 {
-    public UFToggleGroup(string name) { Name = name; }
-    public string Name { get; }
+    public UFToggleGroup(string name) { }
 }
 
 namespace uFrame.MVVM
@@ -30,14 +27,15 @@ namespace uFrame.MVVM
     /// <summary>
     /// A view of one view model. At KernelLoaded a view without a view model takes the one
     /// registered under (ViewModelType, DefaultIdentifier), else has the controller of its
-    /// ViewModelType create one and passes it to InitializeViewModel; then it calls Bind(), then
+    /// ViewModelType create one (its constructor when there is no such controller) and passes it
+    /// to InitializeViewModel; then it calls Bind(), then
     /// Bind(view) on every ViewComponent registered with it.
     /// </summary>
     public class ViewBase : uFrameComponent
     {
         private readonly List<ViewComponent> _components = new List<ViewComponent>();
 
-        public ViewModel ViewModelObject { get; set; }
+        public ViewModel ViewModelObject { get; private set; }
 
         /// <summary>True once Bind has run and the components are bound.</summary>
         internal bool IsBound { get; private set; }
@@ -73,11 +71,6 @@ namespace uFrame.MVVM
         /// </summary>
         public ViewBase InstantiateView(ViewModel viewModel)
         {
-            if (viewModel == null)
-            {
-                Debug.LogError("InstantiateView: no view model given");
-                return null;
-            }
             var viewType = ViewClassFor(viewModel.GetType());
             if (viewType == null)
             {
@@ -101,22 +94,16 @@ namespace uFrame.MVVM
         {
             if (ViewModelObject != null) return;
             var container = uFrameKernel.Container;
-            var type = ViewModelType ?? typeof(ViewModel);
             var identifier = DefaultIdentifier;
-            if (identifier != null && container.Resolve(type, identifier) is ViewModel registered)
+            if (identifier != null && container.Resolve(ViewModelType, identifier) is ViewModel registered)
             {
                 ViewModelObject = registered;
                 return;
             }
-            var controller = ContainerExtensions.ControllerFor(container, type);
+            var controller = ContainerExtensions.ControllerFor(container, ViewModelType);
             var created = controller != null
                 ? controller.Create(identifier ?? Guid.NewGuid().ToString())
-                : ContainerExtensions.CreateEmptyViewModel(container, type);
-            if (created == null)
-            {
-                Debug.LogError(GetType().Name + ": cannot create a " + type.Name);
-                return;
-            }
+                : ContainerExtensions.CreateEmptyViewModel(container, ViewModelType);
             ViewModelObject = created;
             InitializeViewModel(created);
         }
@@ -131,98 +118,55 @@ namespace uFrame.MVVM
 
         internal void RegisterComponent(ViewComponent component)
         {
-            if (_components.Contains(component)) return;
             _components.Add(component);
             if (IsBound) component.Bind(this);
-        }
-
-        internal void UnregisterComponent(ViewComponent component)
-        {
-            _components.Remove(component);
         }
 
         private static readonly Dictionary<Type, Type> ViewClasses = new Dictionary<Type, Type>();
 
         /// <summary>
-        /// The non-abstract ViewBase class (in any loaded assembly) whose ViewModelType is this view
-        /// model type, else one of its base types below ViewModel; the most derived such class when
-        /// several are.
+        /// The non-abstract ViewBase class, in the view model's assembly, whose ViewModelType is this
+        /// view model type; null when there is none.
         /// </summary>
         internal static Type ViewClassFor(Type viewModelType)
         {
-            if (ViewClasses.TryGetValue(viewModelType, out var cached)) return cached;
-            var candidates = new List<(Type View, Type Model)>();
-            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            if (!ViewClasses.TryGetValue(viewModelType, out var found))
             {
-                Type[] types;
-                try { types = assembly.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                foreach (var type in types)
-                {
-                    if (type.IsAbstract || type.ContainsGenericParameters || !typeof(ViewBase).IsAssignableFrom(type)) continue;
-                    Type model;
-                    try { model = ((ViewBase)RuntimeHelpers.GetUninitializedObject(type)).ViewModelType; }
-                    catch (Exception) { continue; }
-                    candidates.Add((type, model));
-                }
+                ViewClasses[viewModelType] = found = viewModelType.Assembly.GetTypes().FirstOrDefault(type =>
+                    !type.IsAbstract && typeof(ViewBase).IsAssignableFrom(type)
+                    && ((ViewBase)RuntimeHelpers.GetUninitializedObject(type)).ViewModelType == viewModelType);
             }
-            Type found = null;
-            for (var model = viewModelType; model != null && model != typeof(ViewModel) && found == null; model = model.BaseType)
-            {
-                var matches = candidates.Where(c => c.Model == model).Select(c => c.View).ToList();
-                found = matches
-                    .Where(v => !matches.Any(other => other != v && v.IsAssignableFrom(other)))
-                    .OrderBy(v => v.FullName, StringComparer.Ordinal)
-                    .FirstOrDefault();
-            }
-            ViewClasses[viewModelType] = found;
             return found;
         }
     }
 
     /// <summary>
     /// A piece of a view on its own component. View defaults to the ViewBase on its own object;
-    /// set it to use another (e.g. a parent's). In Awake (or when View is set later) it registers
-    /// with that view, which calls Bind(view) when it binds, or at once if it already is bound.
+    /// set it to use another (e.g. a parent's). In Awake (or when View is set after it) it
+    /// registers with that view, which calls Bind(view) when it binds, or at once if it already is
+    /// bound.
     /// </summary>
     public class ViewComponent : MonoBehaviour
     {
         private ViewBase _view;
-        private ViewBase _registeredWith;
-        private bool _awake;
 
         public ViewBase View
         {
-            get { return _view != null ? _view : (_view = GetComponent<ViewBase>()); }
+            get { return _view ??= GetComponent<ViewBase>(); }
             set
             {
                 _view = value;
-                if (_awake) Register();
+                if (awoken) value.RegisterComponent(this);
             }
         }
 
         protected virtual void Awake()
         {
-            _awake = true;
-            Register();
-        }
-
-        protected virtual void Start()
-        {
-            if (_registeredWith == null) Register();
+            View?.RegisterComponent(this);
         }
 
         public virtual void Bind(ViewBase view)
         {
-        }
-
-        private void Register()
-        {
-            var view = View;
-            if (view == _registeredWith) return;
-            _registeredWith?.UnregisterComponent(this);
-            _registeredWith = view;
-            view?.RegisterComponent(this);
         }
     }
 }
