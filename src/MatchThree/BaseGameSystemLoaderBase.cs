@@ -48,8 +48,9 @@ namespace MatchThree
             Container.RegisterController(new TriangleBlockPuzzleBoardController());
             Container.RegisterController(mainMenuRootController);
 
-            Container.RegisterInstance<LevelSelectRootViewModel>((LevelSelectRootViewModel)levelSelectRootController.Create("LevelSelectRoot"), "LevelSelectRoot");
-            Container.RegisterInstance<MainMenuRootViewModel>((MainMenuRootViewModel)mainMenuRootController.Create("MainMenuRoot"), "MainMenuRoot");
+            // Create registers each singleton under its type and identifier.
+            levelSelectRootController.Create("LevelSelectRoot");
+            mainMenuRootController.Create("MainMenuRoot");
         }
     }
 }
