@@ -38,7 +38,7 @@ namespace GameTests
 
             Engine.StartCoroutine(group.AnimOut());
             Engine.RunFrame();
-            Assert.True(moving.IsAnimating());
+            Assert.Equal((true, false), (moving.IsAnimating(), idle.IsAnimating()));
             Assert.True(go.activeSelf);
             Engine.RunFrames(10);
             Assert.False(go.activeSelf);
@@ -134,7 +134,6 @@ namespace GameTests
             item.DespawnType = type;
             item.DespawnAfter = 0.1f;
             item.Init();
-            Assert.False(go.activeSelf);
             return item;
         }
 

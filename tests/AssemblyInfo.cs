@@ -26,7 +26,7 @@ namespace GameTests
         }
 
         /// <summary>Runs the action and returns what it wrote to standard output and error.</summary>
-        protected static string Output(Action action)
+        internal static string Output(Action action)
         {
             TextWriter oldOut = Console.Out, oldErr = Console.Error;
             var text = new StringWriter();

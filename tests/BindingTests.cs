@@ -107,14 +107,14 @@ namespace GameTests
         }
 
         [Theory]
-        [InlineData("", "")]
-        [InlineData("Hints", "DisplayFormat is not valid")]
-        public void TextBindingWithoutAPlaceForTheValueShowsItPlain(string format, string log)
+        [InlineData("", false)]
+        [InlineData("Hints", true)]
+        public void TextBindingWithoutAPlaceForTheValueShowsItPlain(string format, bool reported)
         {
             GameRoot.HintCount = 5;
             GenericTextBindingComponent binding = null;
             var output = Output(() => binding = TextOf("HintCount", format, typeof(Text)));
-            Assert.Contains(log, output);
+            Assert.Equal(reported, output.Contains("DisplayFormat is not valid"));
             Assert.Equal("5", binding.GetComponent<Text>().text);
             GameRoot.HintCount = 6;
             Assert.Equal("6", binding.GetComponent<Text>().text);

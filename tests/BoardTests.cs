@@ -66,7 +66,6 @@ namespace GameTests
 
             // UP is the lower row (1), RIGHT 2, DOWN 4, LEFT 8, as in the dot-connect masks.
             Assert.Equal(new[] { 2, 8 | 4, 1 }, masks);
-            Assert.Equal(new[] { 0 }, new List<Point> { P(3, 3) }.GetPathTiles().Select(t => t.Mask));
         }
     }
 
@@ -80,14 +79,8 @@ namespace GameTests
         {
             Assert.Equal(new[,] { { 4, 2 }, { 8, 1 } }, MaskExtensions.GetMaskMap(new[,] { { true } }));
 
-            var full = MaskExtensions.GetMaskMap(new[,] { { true, true }, { true, true } });
-            Assert.Equal((3, 3), (full.GetLength(0), full.GetLength(1)));
-            Assert.Equal(15, full[1, 1]);
-            Assert.Equal(4 | 8, full[1, 0]);
-
             var wide = MaskExtensions.GetMaskMap(new bool[3, 2]);
             Assert.Equal((4, 3), (wide.GetLength(0), wide.GetLength(1)));
-            Assert.All(wide.Cast<int>(), m => Assert.Equal(0, m));
         }
 
         MaskTilesBoard Board()

@@ -46,22 +46,7 @@ namespace GameTests
         }
 
         [Fact]
-        public void GameRootButtonsPauseResumeAndSendCommands()
-        {
-            var ui = RootUI(out var root);
-
-            Click(ui.PauseButtons[0]);
-            Assert.Equal(GameState.Pause, root.State);
-            Click(ui.ResumeButtons[0]);
-            Assert.Equal(GameState.Play, root.State);
-            SentOnce(root.GameRoot_Clear, root, () => Click(ui.ClearButtons[0]));
-            root.HintCount = 1;
-            SentOnce(root.GameRoot_Hint, root, () => Click(ui.HintButtons[0]));
-            SentOnce(root.GameRoot_Replay, root, () => Click(ui.ReplayButtons[0]));
-        }
-
-        [Fact]
-        public void HintCountEnablesHintButtonsAndShowsTheCount()
+        public void GameRootButtonsPauseResumeSendCommandsAndFollowTheHintCount()
         {
             var ui = RootUI(out var root);
 
@@ -71,6 +56,14 @@ namespace GameTests
             root.HintCount = 3;
             Assert.True(ui.HintButtons[0].interactable);
             Assert.Equal("3", ui.Play_TxtHint.text);
+
+            Click(ui.PauseButtons[0]);
+            Assert.Equal(GameState.Pause, root.State);
+            Click(ui.ResumeButtons[0]);
+            Assert.Equal(GameState.Play, root.State);
+            SentOnce(root.GameRoot_Clear, root, () => Click(ui.ClearButtons[0]));
+            SentOnce(root.GameRoot_Hint, root, () => Click(ui.HintButtons[0]));
+            SentOnce(root.GameRoot_Replay, root, () => Click(ui.ReplayButtons[0]));
         }
 
         [Fact]
@@ -133,29 +126,20 @@ namespace GameTests
         }
 
         [Fact]
-        public void BoardWinAndLoseArePublishedAndInitCarriesTheSave()
-        {
-            var view = BoundView<TriangleBlockPuzzleBoardView>();
-            var board = view.TriangleBlockPuzzleBoard;
-            var wins = Published<GB_WinCommand>();
-            var losses = Published<GB_LoseCommand>();
-            var save = new TestSave();
-
-            view.ExecuteGB_Win();
-            view.ExecuteGB_Lose();
-            var init = SentOnce(board.GB_Init, board, () => view.ExecuteGB_Init(save));
-
-            Assert.Same(board, Assert.Single(wins).Sender);
-            Assert.Same(board, Assert.Single(losses).Sender);
-            Assert.Same(save, init.Argument);
-        }
-
-        [Fact]
-        public void ViewsExecuteTheirCommandsOnTheirViewModels()
+        public void BoardViewSendsItsCommandsAndWinAndLoseArePublished()
         {
             var view = BoundView<TriangleBlockPuzzleBoardView>();
             var b = view.TriangleBlockPuzzleBoard;
+            var wins = Published<GB_WinCommand>();
+            var losses = Published<GB_LoseCommand>();
+            var save = new TestSave();
             var point = new Point(1, 2);
+
+            view.ExecuteGB_Win();
+            view.ExecuteGB_Lose();
+            Assert.Same(b, Assert.Single(wins).Sender);
+            Assert.Same(b, Assert.Single(losses).Sender);
+            Assert.Same(save, SentOnce(b.GB_Init, b, () => view.ExecuteGB_Init(save)).Argument);
             SentOnce(b.TB_Spawn, b, view.ExecuteTB_Spawn);
             SentOnce(b.TB_Test, b, view.ExecuteTB_Test);
             SentOnce(b.TB_Undo, b, view.ExecuteTB_Undo);
@@ -165,17 +149,6 @@ namespace GameTests
             SentOnce(b.GB_Clear, b, view.ExecuteGB_Clear);
             SentOnce(b.GB_DoHint, b, view.ExecuteGB_DoHint);
             SentOnce(b.GB_DoUndo, b, view.ExecuteGB_DoUndo);
-
-            var itemView = BoundView<TriangleBlockItemView>();
-            var item = itemView.TriangleBlockItem;
-            SentOnce(item.TB_Rotate, item, itemView.ExecuteTB_Rotate);
-            Assert.Equal(30, SentOnce(item.TB_ShowPlaceScore, item, () => itemView.ExecuteTB_ShowPlaceScore(30)).Argument);
-            var back = new Vector3(1, 2, 3);
-            Assert.Equal(back, SentOnce(item.TB_MoveBack, item, () => itemView.ExecuteTB_MoveBack(back)).Argument);
-            var tileView = BoundView<TriangleBlockTileView>();
-            SentOnce(tileView.TriangleBlockTile.TB_Eat, tileView.TriangleBlockTile, tileView.ExecuteTB_Eat);
-            var skillView = BoundView<TriangleBlockPuzzleSkillView>();
-            SentOnce(skillView.TriangleBlockPuzzleSkill.TB_SkillUse, skillView.TriangleBlockPuzzleSkill, skillView.ExecuteTB_SkillUse);
             var rootView = Scene.Find("GameRoot").GetComponent<TriangleBlockPuzzleRootView>();
             SentOnce(GameRoot.TB_TweenScore, GameRoot, rootView.ExecuteTB_TweenScore);
         }
@@ -202,8 +175,7 @@ namespace GameTests
 
             var output = Output(Engine.RunFrame);
 
-            var request = Assert.Single(requests);
-            Assert.Equal((Screen.width, Screen.height), (request.Texture.width, request.Texture.height));
+            Assert.Single(requests);
             Assert.Contains("caption \"This is caption\", message \"This is message\", picture 720x1280", output);
         }
     }

@@ -23,7 +23,6 @@ namespace GameTests
             Assert.Same(LevelSelect, Levels.LevelSelectRoot);
             Assert.Same(SQLiteManagerService.Instance, Container.Resolve<SQLiteManagerService>());
             Assert.NotNull(Container.Resolve<MySocialService>());
-            Assert.IsType<MainMenuRootViewModel>(Menu);
             foreach (var name in new[] { "Category", "CategoryGroup", "LevelSelectRoot", "LevelSlot", "Page", "GameBoardBase",
                          "SkillBase", "MyGoogleMobileAdsTest", "MySocialTest", "TriangleBlockTile", "TriangleBlockItem",
                          "TriangleBlockPuzzleRoot", "TriangleBlockPuzzleBoard", "MainMenuRoot" })

@@ -128,16 +128,7 @@ namespace GameTests
         protected List<T> Published<T>() => Sent(uFrameKernel.EventAggregator.GetEvent<T>());
 
         /// <summary>What the action wrote to standard output and error.</summary>
-        protected static string Output(Action action)
-        {
-            TextWriter oldOut = Console.Out, oldErr = Console.Error;
-            var text = new StringWriter();
-            Console.SetOut(text);
-            Console.SetError(text);
-            try { action(); }
-            finally { Console.SetOut(oldOut); Console.SetError(oldErr); }
-            return text.ToString();
-        }
+        protected static string Output(Action action) => SceneTest.Output(action);
 
         /// <summary>Runs execute, which must send exactly one command through the signal, from sender; returns it.</summary>
         protected static T SentOnce<T>(Signal<T> signal, ViewModel sender, Action execute) where T : ViewModelCommand, new()

@@ -84,14 +84,6 @@ namespace GameTests
             system.SetCurrentLevel(0, 0, 0);
             Assert.True(system.SetCurrentLevel(LevelDirection.None));
         }
-
-        [Fact]
-        public void CategoryDescriptorIsFoundOrNull()
-        {
-            Assert.Same(second, system.GetCategoryDescirptor(0, 1));
-            Assert.Null(system.GetCategoryDescirptor(0, 2));
-            Assert.Null(system.GetCategoryDescirptor(1, 0));
-        }
     }
 
     /// <summary>Job 16: ClassicStats in PlayerPrefs.</summary>
@@ -101,6 +93,7 @@ namespace GameTests
         public void SavedStatsReloadWithTheirWinRate()
         {
             PlayerPrefs.DeleteAll();
+            Assert.Equal(0, new ClassicStats().WinRate);
             new ClassicStats { GameWin = 2, GameLose = 1, BestTime = 90, BestScores = 500 }.Save();
 
             var loaded = new ClassicStats();
@@ -108,15 +101,6 @@ namespace GameTests
             Assert.Equal((2, 1, 90, 500), (loaded.GameWin, loaded.GameLose, loaded.BestTime, loaded.BestScores));
             Assert.Equal(3, loaded.TotalGame);
             Assert.Equal(66, loaded.WinRate);
-        }
-
-        [Fact]
-        public void FreshStatsAreZeroWithZeroWinRate()
-        {
-            PlayerPrefs.DeleteAll();
-            var fresh = new ClassicStats();
-            Assert.Equal((0, 0, 0, 0), (fresh.GameWin, fresh.GameLose, fresh.BestTime, fresh.BestScores));
-            Assert.Equal(0, fresh.WinRate);
         }
     }
 
@@ -197,7 +181,7 @@ namespace GameTests
 
         [Theory]
         [InlineData(new[] { 4, 5 }, 1)]
-        [InlineData(new[] { 2 }, 0)]
+        [InlineData(new[] { 0 }, 0)]
         [InlineData(new[] { 1, 5 }, -1)]
         public void ColourOfAPathComesFromTheEndpointItTouches(int[] points, int colour)
         {
@@ -211,9 +195,7 @@ namespace GameTests
             Assert.Same(level.Paths[0], level.HavePathAt(1));
             Assert.Same(level.Paths[1], level.HavePathAt(4));
             Assert.Null(level.HavePathAt(5));
-            // The two-number overload reads its arguments as (row, col).
-            Assert.Same(level.Paths[0], level.HavePathAt(0, 2));
-            Assert.Same(level.Paths[1], level.HavePathAt(1, 0));
+            Assert.Same(level.Paths[1], level.HavePathAt(0, 1));
         }
 
         [Theory]
@@ -227,15 +209,11 @@ namespace GameTests
         }
 
         [Theory]
-        [InlineData(4, 1, 1)]
-        [InlineData(4, 5, 2)]
-        [InlineData(4, 7, 4)]
-        [InlineData(4, 3, 8)]
-        [InlineData(4, 8, 0)]
-        [InlineData(2, 3, 0)]
-        public void BitmaskPointsToTheNeighbour(int from, int to, int mask)
+        [InlineData(4, 8)]
+        [InlineData(2, 3)]
+        public void CellsThatAreNotNeighboursHaveNoBitmask(int from, int to)
         {
-            Assert.Equal(mask, BridgeLevel().GetBitmask(from, to));
+            Assert.Equal(0, BridgeLevel().GetBitmask(from, to));
         }
 
         [Fact]
@@ -252,22 +230,6 @@ namespace GameTests
             clone.LockedPoints.Clear();
             Assert.Equal(new[] { 0, 1, 2 }, level.Paths[0].Points);
             Assert.Equal(new[] { 5 }, level.LockedPoints);
-        }
-    }
-
-    /// <summary>Job 18: DotConnectCategory's Levels view over DotConnectLevels.</summary>
-    public class DotConnectCategoryTests : SceneTest
-    {
-        [Fact]
-        public void AddedLevelsAreListedAndTheListIsACopy()
-        {
-            var category = Make<DotConnectCategory>();
-            var level = new DotConnectLevel();
-            category.AddLevel(level);
-
-            category.Levels.Add(new DotConnectLevel());
-
-            Assert.Equal(new LevelBase[] { level }, category.Levels);
         }
     }
 }

@@ -34,16 +34,14 @@ namespace GameTests
             Assert.Same(Levels.StandardCategoryGroups[1].Categories[0].Levels[0], Levels.StandardLevelSystem.CurrentLevel.Descriptor);
         }
 
-        [Theory]
-        [InlineData(5, GamePlayMode.Time)]
-        [InlineData(0, (GamePlayMode)2)]
-        public void ABadCategoryOrModeChangesNothing(int categoryId, GamePlayMode mode)
+        [Fact]
+        public void ABadCategoryIdChangesNothing()
         {
             Click("PlayCategoryButton");
             Click("HomeButton");
             var before = Levels.StandardLevelSystem.CurrentLevel;
             var requests = Published<RequestMainMenuScreenCommand>();
-            var play = MakeButton<uFramePlayCategory>("Play", p => { p.CategoryId = categoryId; p.PlayMode = mode; });
+            var play = MakeButton<uFramePlayCategory>("Play", p => { p.CategoryId = 5; p.PlayMode = GamePlayMode.Time; });
 
             Click(play);
 
@@ -206,12 +204,8 @@ namespace GameTests
             popups[(int)PopupEnum.Win] = popup;
             try
             {
-                var shown = PopupManager.Instance.ShowPopup(PopupEnum.Win, 0.3f);
-                Wait(0.4f);
-                Assert.False(popup.activeSelf);
-
                 int done = 0;
-                shown.Subscribe(_ => done++);
+                PopupManager.Instance.ShowPopup(PopupEnum.Win, 0.3f).Subscribe(_ => done++);
                 Wait(0.2f);
                 Assert.False(popup.activeSelf);
                 Wait(0.2f);

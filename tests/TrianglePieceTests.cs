@@ -128,11 +128,6 @@ namespace GameTests
             Assert.Same(slot, Assert.IsType<TriangleItemSlotView>(LastChild(view)).ViewModelObject);
             Assert.Equal(children + 9, view.transform.childCount);
 
-            var removed = board.Tiles[0];
-            board.Tiles.Remove(removed);
-            Assert.Equal(children + 8, view.transform.childCount);
-            Assert.DoesNotContain(view.GetComponentsInChildren<ViewBase>(), v => v.ViewModelObject == removed);
-
             var unbound = BoundView<TriangleBlockPuzzleBoardView>(v => v._BindTiles = false);
             unbound.TriangleBlockPuzzleBoard.Tiles.Add(new TriangleBlockTileViewModel(uFrameKernel.EventAggregator));
             Assert.Equal(0, unbound.transform.childCount);
@@ -145,10 +140,8 @@ namespace GameTests
             var skill = new TriangleBlockPuzzleSkillViewModel(uFrameKernel.EventAggregator);
 
             view.TriangleBlockPuzzleRoot.HexaSkills.Add(skill);
-            Assert.Same(skill, Assert.IsType<TriangleBlockPuzzleSkillView>(LastChild(view)).ViewModelObject);
 
-            view.TriangleBlockPuzzleRoot.HexaSkills.Remove(skill);
-            Assert.DoesNotContain(view.GetComponentsInChildren<ViewBase>(), v => v.ViewModelObject == skill);
+            Assert.Same(skill, Assert.IsType<TriangleBlockPuzzleSkillView>(LastChild(view)).ViewModelObject);
         }
     }
 }

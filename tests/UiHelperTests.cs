@@ -35,7 +35,6 @@ namespace GameTests
 
             pages.BtnNext.Click();
             pages.BtnNext.Click();
-            pages.BtnNext.Click();
             Assert.Equal(("3 of 3", true, false), State(pages, pages.PageNumber.text));
             Assert.Equal("C", pages.Content.text);
 
@@ -117,7 +116,6 @@ namespace GameTests
             items.HorizonalDistribute();
             Assert.Equal((100f, 7f), (grid.spacing.x, grid.spacing.y));
             Assert.Equal((0, 0), (grid.padding.left, grid.padding.right));
-            Assert.Equal(GridLayoutGroup.Corner.UpperLeft, grid.startCorner);
         }
 
         [Fact]

@@ -73,11 +73,11 @@ namespace MatchThree
         }
 
         /// <summary>
-        /// Parameters are used as row*nCols+col despite their names: (2, 3) with nCols 5 gives 13.
+        /// Row-major like ConvertToIndex(Point): (col 2, row 3) with nCols 5 gives 17.
         /// </summary>
         public int ConvertToIndex(int col, int row)
         {
-            return col * nCols + row;
+            return row * nCols + col;
         }
         
         public bool MapFinish()
