@@ -18,12 +18,5 @@ namespace MatchThree
                 return (TriangleBlockPuzzleSkillViewModel)this.ViewModelObject;
             }
         }
-        #region AutoCommands
-        
-        public virtual void ExecuteTB_SkillUse() {
-            TriangleBlockPuzzleSkill.TB_SkillUse.OnNext(new TB_SkillUseCommand() {
-                Sender = TriangleBlockPuzzleSkill});
-        }
-        #endregion
     }
 }

@@ -18,12 +18,5 @@ namespace MatchThree
                 return (TriangleBlockTileViewModel)this.ViewModelObject;
             }
         }
-        #region AutoCommands
-        
-        public virtual void ExecuteTB_Eat() {
-            TriangleBlockTile.TB_Eat.OnNext(new TB_EatCommand() {
-                Sender = TriangleBlockTile});
-        }
-        #endregion
     }
 }
