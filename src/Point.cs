@@ -19,8 +19,8 @@ public class Point
         get { return new Point(0, 0); }
     }
 
-    public int Col { get; set; }
-    public int Row { get; set; }
+    public int Col { get; }
+    public int Row { get; }
 
     public Point(int col, int row)
     {

@@ -8,10 +8,6 @@ namespace MatchThree
     /// </summary>
     public class PlayExternalCategoryCommnad
     {
-        public PlayExternalCategoryCommnad()
-        {
-        }
-
         public CategoryGroup CategoryGroup { get; set; }
     }
 
@@ -20,9 +16,6 @@ namespace MatchThree
     /// </summary>
     public class BackScreenCommand
     {
-        public BackScreenCommand()
-        {
-        }
     }
 
     /// <summary>
@@ -30,10 +23,6 @@ namespace MatchThree
     /// </summary>
     public class RequestMainMenuScreenCommand
     {
-        public RequestMainMenuScreenCommand()
-        {
-        }
-
         public Type ScreenType { get; set; }
     }
 
@@ -42,10 +31,6 @@ namespace MatchThree
     /// </summary>
     public class ScreenDebugLog
     {
-        public ScreenDebugLog()
-        {
-        }
-
         public string Message { get; set; }
     }
 
@@ -54,10 +39,6 @@ namespace MatchThree
     /// </summary>
     public class UltilitiesShareRequest
     {
-        public UltilitiesShareRequest()
-        {
-        }
-
         public string Caption { get; set; }
         public string Message { get; set; }
         public Texture2D Texture { get; set; }

@@ -25,5 +25,11 @@ namespace MatchThree
                 return typeof(GameRootBaseViewModel);
             }
         }
+        
+        public GameRootBaseViewModel GameRootBase {
+            get {
+                return (GameRootBaseViewModel)this.ViewModelObject;
+            }
+        }
     }
 }

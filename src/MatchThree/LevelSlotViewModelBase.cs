@@ -40,10 +40,6 @@ namespace MatchThree {
             this.LevelSelect = new Signal<LevelSelectCommand>(this);
         }
         
-        public virtual void ExecuteUpdateLevelSlotView() {
-            this.UpdateLevelSlotView.OnNext(new UpdateLevelSlotViewCommand());
-        }
-        
         public virtual void ExecuteLevelSelect() {
             this.LevelSelect.OnNext(new LevelSelectCommand());
         }

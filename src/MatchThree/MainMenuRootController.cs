@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using uFrame.Kernel;
-using uFrame.IOC;
-using uFrame.MVVM;
 
 namespace MatchThree
 {
@@ -15,13 +12,6 @@ namespace MatchThree
     {
         private readonly Stack<Type> _backStack = new Stack<Type>();
         
-        public MainMenuRootController()
-        {
-        }
-        public override void InitializeMainMenuRoot(MainMenuRootViewModel viewModel)
-        {
-            base.InitializeMainMenuRoot(viewModel);
-        }
         public override void RequestMainMenuScreenCommandHandler(RequestMainMenuScreenCommand data)
         {
             base.RequestMainMenuScreenCommandHandler(data);

@@ -1,8 +1,4 @@
-using System;
-using System.Linq;
-using System.Collections.Generic;
 using UniRx;
-using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM;
 
@@ -17,10 +13,7 @@ namespace MatchThree
     {
         IViewModelManager _MainMenuRootViewModelManager;
         MainMenuRootViewModel _MainMenuRoot;
-        
-        public MainMenuRootControllerBase()
-        {
-        }
+
         [Inject("MainMenuRoot")]
         public IViewModelManager MainMenuRootViewModelManager
         {
@@ -32,13 +25,6 @@ namespace MatchThree
         {
             get { return _MainMenuRoot; }
             set { _MainMenuRoot = value; }
-        }
-        public IEnumerable<MainMenuRootViewModel> MainMenuRootViewModels
-        {
-            get
-            {
-                return MainMenuRootViewModelManager.OfType<MainMenuRootViewModel>();
-            }
         }
         public override void Setup()
         {
@@ -53,13 +39,6 @@ namespace MatchThree
             base.Initialize(viewModel);
             InitializeMainMenuRoot((MainMenuRootViewModel)viewModel);
             
-        }
-        
-        public virtual MainMenuRootViewModel CreateMainMenuRoot()
-        {
-            // Created through the controller, so the new view model is initialized and
-            // registered with the manager; a fresh GUID makes each identifier distinct.
-            return (MainMenuRootViewModel)Create(Guid.NewGuid().ToString());
         }
         
         public override ViewModel CreateEmpty()

@@ -1,7 +1,3 @@
-using uFrame.Kernel;
-using uFrame.IOC;
-using uFrame.MVVM;
-
 namespace MatchThree
 {
     /// <summary>
@@ -9,12 +5,5 @@ namespace MatchThree
     /// </summary>
     public class MyGoogleMobileAdsTestController : MyGoogleMobileAdsTestControllerBase
     {
-        public MyGoogleMobileAdsTestController()
-        {
-        }
-        public override void InitializeMyGoogleMobileAdsTest(MyGoogleMobileAdsTestViewModel viewModel)
-        {
-            base.InitializeMyGoogleMobileAdsTest(viewModel);
-        }
     }
 }

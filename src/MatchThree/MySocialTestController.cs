@@ -1,7 +1,3 @@
-using uFrame.Kernel;
-using uFrame.IOC;
-using uFrame.MVVM;
-
 namespace MatchThree
 {
     /// <summary>
@@ -9,12 +5,5 @@ namespace MatchThree
     /// </summary>
     public class MySocialTestController : MySocialTestControllerBase
     {
-        public MySocialTestController()
-        {
-        }
-        public override void InitializeMySocialTest(MySocialTestViewModel viewModel)
-        {
-            base.InitializeMySocialTest(viewModel);
-        }
     }
 }

@@ -18,5 +18,11 @@ namespace MatchThree
                 return typeof(MySocialTestViewModel);
             }
         }
+        
+        public MySocialTestViewModel MySocialTest {
+            get {
+                return (MySocialTestViewModel)this.ViewModelObject;
+            }
+        }
     }
 }

@@ -1,7 +1,4 @@
 using System;
-using System.Linq;
-using System.Collections.Generic;
-using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM;
 
@@ -14,29 +11,13 @@ namespace MatchThree
     public class SkillBaseControllerBase : Controller
     {
         IViewModelManager _SkillBaseViewModelManager;
-        
-        public SkillBaseControllerBase()
-        {
-        }
+
         [Inject("SkillBase")]
         public IViewModelManager SkillBaseViewModelManager
         {
             get { return _SkillBaseViewModelManager; }
             set { _SkillBaseViewModelManager = value; }
         }
-        public IEnumerable<SkillBaseViewModel> SkillBaseViewModels
-        {
-            get
-            {
-                return SkillBaseViewModelManager.OfType<SkillBaseViewModel>();
-            }
-        }
-        public override void Setup()
-        {
-            base.Setup();
-            
-        }
-        
         public override void Initialize(ViewModel viewModel)
         {
             base.Initialize(viewModel);

@@ -1,7 +1,3 @@
-using uFrame.Kernel;
-using uFrame.IOC;
-using uFrame.MVVM;
-
 namespace MatchThree
 {
     /// <summary>
@@ -9,12 +5,5 @@ namespace MatchThree
     /// </summary>
     public class TriangleBlockItemController : TriangleBlockItemControllerBase
     {
-        public TriangleBlockItemController()
-        {
-        }
-        public override void InitializeTriangleBlockItem(TriangleBlockItemViewModel viewModel)
-        {
-            base.InitializeTriangleBlockItem(viewModel);
-        }
     }
 }

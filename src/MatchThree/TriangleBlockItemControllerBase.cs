@@ -1,7 +1,4 @@
 using System;
-using System.Linq;
-using System.Collections.Generic;
-using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM;
 
@@ -15,29 +12,13 @@ namespace MatchThree
     public class TriangleBlockItemControllerBase : Controller
     {
         IViewModelManager _TriangleBlockItemViewModelManager;
-        
-        public TriangleBlockItemControllerBase()
-        {
-        }
+
         [Inject("TriangleBlockItem")]
         public IViewModelManager TriangleBlockItemViewModelManager
         {
             get { return _TriangleBlockItemViewModelManager; }
             set { _TriangleBlockItemViewModelManager = value; }
         }
-        public IEnumerable<TriangleBlockItemViewModel> TriangleBlockItemViewModels
-        {
-            get
-            {
-                return TriangleBlockItemViewModelManager.OfType<TriangleBlockItemViewModel>();
-            }
-        }
-        public override void Setup()
-        {
-            base.Setup();
-            
-        }
-        
         public override void Initialize(ViewModel viewModel)
         {
             base.Initialize(viewModel);

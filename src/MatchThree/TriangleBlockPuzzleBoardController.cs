@@ -1,7 +1,3 @@
-using uFrame.Kernel;
-using uFrame.IOC;
-using uFrame.MVVM;
-
 namespace MatchThree
 {
     /// <summary>
@@ -9,12 +5,5 @@ namespace MatchThree
     /// </summary>
     public class TriangleBlockPuzzleBoardController : TriangleBlockPuzzleBoardControllerBase
     {
-        public TriangleBlockPuzzleBoardController()
-        {
-        }
-        public override void InitializeTriangleBlockPuzzleBoard(TriangleBlockPuzzleBoardViewModel viewModel)
-        {
-            base.InitializeTriangleBlockPuzzleBoard(viewModel);
-        }
     }
 }

@@ -1,7 +1,4 @@
 using System;
-using System.Linq;
-using System.Collections.Generic;
-using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM;
 
@@ -16,29 +13,13 @@ namespace MatchThree
     public class TriangleBlockPuzzleBoardControllerBase : GameBoardBaseController
     {
         IViewModelManager _TriangleBlockPuzzleBoardViewModelManager;
-        
-        public TriangleBlockPuzzleBoardControllerBase()
-        {
-        }
+
         [Inject("TriangleBlockPuzzleBoard")]
         public IViewModelManager TriangleBlockPuzzleBoardViewModelManager
         {
             get { return _TriangleBlockPuzzleBoardViewModelManager; }
             set { _TriangleBlockPuzzleBoardViewModelManager = value; }
         }
-        public IEnumerable<TriangleBlockPuzzleBoardViewModel> TriangleBlockPuzzleBoardViewModels
-        {
-            get
-            {
-                return TriangleBlockPuzzleBoardViewModelManager.OfType<TriangleBlockPuzzleBoardViewModel>();
-            }
-        }
-        public override void Setup()
-        {
-            base.Setup();
-            
-        }
-        
         public override void Initialize(ViewModel viewModel)
         {
             base.Initialize(viewModel);

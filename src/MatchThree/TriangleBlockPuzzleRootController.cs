@@ -1,7 +1,3 @@
-using uFrame.Kernel;
-using uFrame.IOC;
-using uFrame.MVVM;
-
 namespace MatchThree
 {
     /// <summary>
@@ -9,12 +5,5 @@ namespace MatchThree
     /// </summary>
     public class TriangleBlockPuzzleRootController : TriangleBlockPuzzleRootControllerBase
     {
-        public TriangleBlockPuzzleRootController()
-        {
-        }
-        public override void InitializeTriangleBlockPuzzleRoot(TriangleBlockPuzzleRootViewModel viewModel)
-        {
-            base.InitializeTriangleBlockPuzzleRoot(viewModel);
-        }
     }
 }

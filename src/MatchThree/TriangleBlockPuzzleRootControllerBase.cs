@@ -1,7 +1,3 @@
-using System;
-using System.Linq;
-using System.Collections.Generic;
-using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM;
 
@@ -15,41 +11,18 @@ namespace MatchThree
     public class TriangleBlockPuzzleRootControllerBase : Controller
     {
         IViewModelManager _TriangleBlockPuzzleRootViewModelManager;
-        
-        public TriangleBlockPuzzleRootControllerBase()
-        {
-        }
+
         [Inject("TriangleBlockPuzzleRoot")]
         public IViewModelManager TriangleBlockPuzzleRootViewModelManager
         {
             get { return _TriangleBlockPuzzleRootViewModelManager; }
             set { _TriangleBlockPuzzleRootViewModelManager = value; }
         }
-        public IEnumerable<TriangleBlockPuzzleRootViewModel> TriangleBlockPuzzleRootViewModels
-        {
-            get
-            {
-                return TriangleBlockPuzzleRootViewModelManager.OfType<TriangleBlockPuzzleRootViewModel>();
-            }
-        }
-        public override void Setup()
-        {
-            base.Setup();
-            
-        }
-        
         public override void Initialize(ViewModel viewModel)
         {
             base.Initialize(viewModel);
             InitializeTriangleBlockPuzzleRoot((TriangleBlockPuzzleRootViewModel)viewModel);
             
-        }
-        
-        public virtual TriangleBlockPuzzleRootViewModel CreateTriangleBlockPuzzleRoot()
-        {
-            // Created through the controller, so the new view model is initialized and
-            // registered with the manager; a fresh GUID makes each identifier distinct.
-            return (TriangleBlockPuzzleRootViewModel)Create(Guid.NewGuid().ToString());
         }
         
         public override ViewModel CreateEmpty()

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM;
 
@@ -15,10 +14,7 @@ namespace MatchThree
     public class TriangleBlockTileControllerBase : Controller
     {
         IViewModelManager _TriangleBlockTileViewModelManager;
-        
-        public TriangleBlockTileControllerBase()
-        {
-        }
+
         [Inject("TriangleBlockTile")]
         public IViewModelManager TriangleBlockTileViewModelManager
         {
@@ -32,12 +28,6 @@ namespace MatchThree
                 return TriangleBlockTileViewModelManager.OfType<TriangleBlockTileViewModel>();
             }
         }
-        public override void Setup()
-        {
-            base.Setup();
-            
-        }
-        
         public override void Initialize(ViewModel viewModel)
         {
             base.Initialize(viewModel);
