@@ -71,6 +71,11 @@ namespace GameTests
                 Assert.Equal((5, 7, true, true, true, true), (t.Color, t.Value, t.IsHint, t.Glow, t.Active, t.Display));
             Assert.True(piece.Slot.Active);
             Assert.True(Assert.Single(copy.Slots).Active);
+
+            var added = piece.GetATile();
+            Assert.Equal(2, piece.Tiles.Count);
+            Assert.Same(added, piece.Tiles[1]);
+            Assert.Contains(added, Container.Resolve<TriangleBlockTileController>().TriangleBlockTileViewModels);
         }
 
         [Fact]

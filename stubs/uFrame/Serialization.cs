@@ -27,7 +27,7 @@ namespace uFrame.Serialization
     /// <summary>
     /// Write with new JsonStream() then ToJson(); read with new JsonStream(json). A nested view
     /// model is a JSON object of its own Write; on reading it is made by its registered
-    /// controller's CreateEmpty, else by its constructor, then Read.
+    /// controller's Create with a new identifier, else by its constructor, then Read.
     /// </summary>
     public class JsonStream : ISerializerStream
     {
@@ -103,7 +103,10 @@ namespace uFrame.Serialization
         private T FromNode<T>(JsonNode node)
         {
             if (node == null) return default;
-            var viewModel = ContainerExtensions.CreateEmptyViewModel(uFrameKernel.Container, typeof(T));
+            var controller = ContainerExtensions.ControllerFor(uFrameKernel.Container, typeof(T));
+            var viewModel = controller != null
+                ? controller.Create(System.Guid.NewGuid().ToString())
+                : ContainerExtensions.CreateEmptyViewModel(uFrameKernel.Container, typeof(T));
             viewModel.Read(new JsonStream(node.AsObject(), this));
             return (T)(object)viewModel;
         }
