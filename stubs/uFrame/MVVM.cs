@@ -290,10 +290,13 @@ namespace uFrame.MVVM
             return container.ViewModelCreators.TryGetValue(viewModelType, out var controller) ? (Controller)controller : null;
         }
 
-        /// <summary>A new, uninitialized view model: its controller's CreateEmpty, else its constructor.</summary>
-        internal static ViewModel CreateEmptyViewModel(UFrameContainer container, Type viewModelType)
+        /// <summary>
+        /// A new view model: its controller's Create under the identifier (a new one when null),
+        /// else its constructor.
+        /// </summary>
+        internal static ViewModel CreateViewModel(UFrameContainer container, Type viewModelType, string identifier)
         {
-            return ControllerFor(container, viewModelType)?.CreateEmpty()
+            return ControllerFor(container, viewModelType)?.Create(identifier ?? Guid.NewGuid().ToString())
                    ?? (ViewModel)Activator.CreateInstance(viewModelType, uFrameKernel.EventAggregator);
         }
     }

@@ -103,10 +103,7 @@ namespace uFrame.Serialization
         private T FromNode<T>(JsonNode node)
         {
             if (node == null) return default;
-            var controller = ContainerExtensions.ControllerFor(uFrameKernel.Container, typeof(T));
-            var viewModel = controller != null
-                ? controller.Create(System.Guid.NewGuid().ToString())
-                : ContainerExtensions.CreateEmptyViewModel(uFrameKernel.Container, typeof(T));
+            var viewModel = ContainerExtensions.CreateViewModel(uFrameKernel.Container, typeof(T), null);
             viewModel.Read(new JsonStream(node.AsObject(), this));
             return (T)(object)viewModel;
         }

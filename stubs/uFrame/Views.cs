@@ -100,10 +100,7 @@ namespace uFrame.MVVM
                 ViewModelObject = registered;
                 return;
             }
-            var controller = ContainerExtensions.ControllerFor(container, ViewModelType);
-            var created = controller != null
-                ? controller.Create(identifier ?? Guid.NewGuid().ToString())
-                : ContainerExtensions.CreateEmptyViewModel(container, ViewModelType);
+            var created = ContainerExtensions.CreateViewModel(container, ViewModelType, identifier);
             ViewModelObject = created;
             InitializeViewModel(created);
         }
