@@ -10,7 +10,6 @@ public class GAui : MonoBehaviour
 {
     public float Duration = 0.5f;
 
-    private bool _moving;
     private float _endTime;
 
     public void MoveIn()
@@ -28,11 +27,7 @@ public class GAui : MonoBehaviour
     /// </summary>
     public bool IsAnimating()
     {
-        if (_moving && Time.time >= _endTime)
-        {
-            _moving = false;
-        }
-        return _moving;
+        return Time.time < _endTime;
     }
 
     /// <summary>
@@ -40,12 +35,11 @@ public class GAui : MonoBehaviour
     /// </summary>
     public void Reset()
     {
-        _moving = false;
+        _endTime = 0f;
     }
 
     private void StartMove()
     {
-        _moving = true;
         _endTime = Time.time + Duration;
     }
 }

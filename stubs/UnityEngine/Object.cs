@@ -151,8 +151,7 @@ namespace UnityEngine
             if (c is MonoBehaviour mb)
             {
                 mb.SendDisable();
-                if (mb.awoken) mb.SendMessageByName("OnDestroy");
-                Engine.Forget(mb);
+                mb.SendDestroyed();
             }
         }
 
@@ -172,11 +171,7 @@ namespace UnityEngine
             destroyed = true;
             foreach (var c in components.ToArray())
             {
-                if (c is MonoBehaviour mb)
-                {
-                    if (mb.awoken) mb.SendMessageByName("OnDestroy");
-                    Engine.Forget(mb);
-                }
+                if (c is MonoBehaviour mb) mb.SendDestroyed();
             }
             foreach (var child in transform.children.ToArray())
                 child.gameObject.SendDestroy();
@@ -202,7 +197,7 @@ namespace UnityEngine
     /// </summary>
     public class MonoBehaviour : Behaviour
     {
-        static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
 
         internal bool awoken;      // Awake sent
         internal bool enableSent;  // OnEnable sent and OnDisable not yet
@@ -245,6 +240,12 @@ namespace UnityEngine
             SendMessageByName("OnDisable");
         }
 
+        internal void SendDestroyed()
+        {
+            if (awoken) SendMessageByName("OnDestroy");
+            Engine.Forget(this);
+        }
+
         internal void SendStart()
         {
             started = true;
@@ -254,22 +255,18 @@ namespace UnityEngine
         /// <summary>Calls the message if the class has it.</summary>
         internal object SendMessageByName(string message)
         {
-            var type = GetType();
-            if (!messageCache.TryGetValue((type, message), out var method))
-                messageCache[(type, message)] = method = FindMethod(type, message);
-            return method?.Invoke(this, null);
+            return FindMethod(GetType(), message)?.Invoke(this, null);
         }
 
+        /// <summary>The named parameterless method on the class or its bases, looked up once per class.</summary>
         internal static MethodInfo FindMethod(Type type, string methodName)
         {
+            if (methodCache.TryGetValue((type, methodName), out var found)) return found;
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic
                                        | BindingFlags.DeclaredOnly;
-            for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                var method = t.GetMethod(methodName, flags, null, Type.EmptyTypes, null);
-                if (method != null) return method;
-            }
-            return null;
+            for (var t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                found = t.GetMethod(methodName, flags, null, Type.EmptyTypes, null);
+            return methodCache[(type, methodName)] = found;
         }
     }
 

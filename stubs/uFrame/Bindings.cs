@@ -32,7 +32,7 @@ namespace uFrame.MVVM.Bindings
         /// <summary>Each click sends a new command through the signal.</summary>
         public static IDisposable BindButtonToCommand<T>(this ViewBase view, Button button, Signal<T> signal) where T : ViewModelCommand, new()
         {
-            return view.AddBinding(button.AsClickObservable().Subscribe(_ => signal.OnNext(new T())));
+            return view.BindButtonToHandler(button, () => signal.OnNext(new T()));
         }
 
         public static IDisposable BindButtonToHandler(this ViewBase view, Button button, Action handler)

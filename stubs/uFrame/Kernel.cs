@@ -80,7 +80,7 @@ namespace uFrame.Kernel
                 container.RegisterInstance(service.GetType(), service);
             }
 
-            var controllers = container.ResolveAll<Controller>().ToList();
+            var controllers = container.ResolveAll<Controller>();
             foreach (var service in services) container.Inject(service);
             foreach (var controller in controllers) container.Inject(controller);
             foreach (var service in services) service.Setup();
