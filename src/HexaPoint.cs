@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class HexaPoint : Point
 {
-    public HexaPoint() : base(0, 0)
-    {
-    }
-
     public HexaPoint(int col, int row) : base(col, row)
     {
     }
@@ -22,8 +18,8 @@ public class HexaPoint : Point
         // With more than one column the odd columns reach half a cell above the even ones.
         float boardShift = TotalCols > 1 ? 0.5f : 0f;
         float columnShift = (Col & 1) == 1 ? 0.5f : 0f;
-        float x = (Col - (TotalCols - 1) / 2f) * PointSize.x;
-        float y = (Row + columnShift - (TotalRows - 1 + boardShift) / 2f) * PointSize.y;
-        return new Vector3(x, y, 0f);
+        Vector3 pos = GetPos();
+        pos.y += (columnShift - boardShift / 2f) * PointSize.y;
+        return pos;
     }
 }

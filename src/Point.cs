@@ -11,13 +11,7 @@ public class Point
     public static int TotalRows { get; set; }
     public static Vector2 PointSize { get; set; }
 
-    /// <summary>
-    /// A new cell 0, 0 on every call, so callers cannot change a shared one.
-    /// </summary>
-    public static Point Zero
-    {
-        get { return new Point(0, 0); }
-    }
+    public static Point Zero { get; } = new Point(0, 0);
 
     public int Col { get; }
     public int Row { get; }
