@@ -5,7 +5,6 @@ using System.Globalization;
 using MatchThree;
 using uFrame.Kernel;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 static class Program
@@ -50,19 +49,11 @@ static class Program
         }
     }
 
-    /// <summary>A touch: the object's Button if it has one, else its pointer click handler.</summary>
     static void Click(string name)
     {
         var target = Scene.Find(name);
-        if (target == null)
-        {
-            Console.WriteLine("no object named " + name);
-            return;
-        }
-        var button = target.GetComponent<Button>();
-        if (button != null) button.Click();
-        else if (target.GetComponent<IPointerClickHandler>() is IPointerClickHandler handler) handler.OnPointerClick(new PointerEventData());
-        else Console.WriteLine(name + " takes no clicks");
+        if (target == null) Console.WriteLine("no object named " + name);
+        else if (!Scene.Click(target)) Console.WriteLine(name + " takes no clicks");
     }
 
     static void PrintState()
@@ -72,8 +63,8 @@ static class Program
         var root = Scene.Find("GameRoot").GetComponent<TriangleBlockPuzzleRootView>().TriangleBlockPuzzleRoot;
         var text = Scene.Find("LogText").GetComponent<Text>().text;
         var popups = "";
-        foreach (var name in new[] { "PausePopup", "WinPopup", "GameOverPopup" })
-            if (Scene.Find(name).activeSelf) popups += " " + name;
+        foreach (var popup in PopupManager.Instance.Popups)
+            if (popup.activeSelf) popups += " " + popup.name;
         Console.WriteLine("  screen: " + screen?.Name
             + " | level: " + (level == null ? "none" : "group " + level.GroupId + ", category " + level.CategoryId + ", level " + level.LevelId)
             + " | state: " + root.State

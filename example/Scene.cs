@@ -5,6 +5,7 @@ using MatchThree;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Scene
@@ -81,6 +82,16 @@ public static class Scene
         ui.SetActive(true);
         for (int i = 0; i < 100 && !Booted(); i++) Engine.RunFrame();
         return kernel;
+    }
+
+    /// <summary>A touch: the object's Button if it has one, else its pointer click handler; false when it takes none.</summary>
+    public static bool Click(GameObject target)
+    {
+        var button = target.GetComponent<Button>();
+        if (button != null) button.Click();
+        else if (target.GetComponent<IPointerClickHandler>() is IPointerClickHandler handler) handler.OnPointerClick(new PointerEventData());
+        else return false;
+        return true;
     }
 
     /// <summary>The scene's object of that name (inactive ones too), or null.</summary>

@@ -10,14 +10,6 @@ namespace GameTests
     /// <summary>Job 22: animation helpers on the engine clock (0.02 s frames).</summary>
     public class AnimationTests : SceneTest
     {
-        static GAui Anim(GameObject parent, float duration)
-        {
-            var anim = new GameObject("anim").AddComponent<GAui>();
-            anim.Duration = duration;
-            anim.transform.SetParent(parent.transform, false);
-            return anim;
-        }
-
         [Fact]
         public void AnimGroupMovesActiveChildrenInThenOutAndHidesWhenDone()
         {
@@ -110,12 +102,7 @@ namespace GameTests
         {
             var go = Make("item");
             GAui anim = null;
-            if (withAnim)
-            {
-                anim = new GameObject("anim").AddComponent<GAui>();
-                anim.Duration = 0.2f;
-                anim.transform.SetParent(go.transform, false);
-            }
+            if (withAnim) anim = Anim(go, 0.2f);
             AdvancedPoolItem item;
             if (particle)
             {

@@ -25,6 +25,15 @@ namespace GameTests
             return Make(name).AddComponent<T>();
         }
 
+        /// <summary>A GUI animator of that duration, a child of parent.</summary>
+        internal static GAui Anim(GameObject parent, float duration)
+        {
+            var anim = new GameObject("anim").AddComponent<GAui>();
+            anim.Duration = duration;
+            anim.transform.SetParent(parent.transform, false);
+            return anim;
+        }
+
         /// <summary>Runs the action and returns what it wrote to standard output and error.</summary>
         internal static string Output(Action action)
         {

@@ -6,7 +6,6 @@ using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -16,7 +15,6 @@ namespace GameTests
     public sealed class KernelFixture : IDisposable
     {
         public readonly string DataPath = Path.Combine(Path.GetTempPath(), "KernelTests-" + Guid.NewGuid().ToString("N"));
-        public readonly GameObject Kernel;
         /// <summary>What boot left: the current level system, the screen, and each category model's (group, id, active, unlocked, data).</summary>
         public readonly LevelSystemBase BootLevelSystem;
         public readonly Type BootScreen;
@@ -26,7 +24,7 @@ namespace GameTests
         {
             Directory.CreateDirectory(DataPath);
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
-            Kernel = Scene.Build();
+            Scene.Build();
             BootLevelSystem = LevelManagerService.Instance.CurrentLevelSystem;
             BootScreen = uFrameKernel.Container.Resolve<MainMenuRootViewModel>("MainMenuRoot").CurrentScreenType;
             foreach (var group in LevelManagerService.Instance.LevelSelectRoot.CategoryGroups)
@@ -46,16 +44,14 @@ namespace GameTests
 
     /// <summary>Base of the kernel tests: objects and subscriptions made in a test go when it ends.</summary>
     [Collection("Kernel")]
-    public abstract class KernelTest : IDisposable
+    public abstract class KernelTest : SceneTest
     {
-        readonly List<GameObject> made = new List<GameObject>();
         readonly List<IDisposable> subscriptions = new List<IDisposable>();
         protected readonly KernelFixture Fixture;
 
         protected KernelTest(KernelFixture fixture)
         {
             Fixture = fixture;
-            Environment.SetEnvironmentVariable("GAME_DATA_PATH", fixture.DataPath);
         }
 
         protected static LevelManagerService Levels => LevelManagerService.Instance;
@@ -68,10 +64,7 @@ namespace GameTests
         /// <summary>A touch on a scene object: its Button, else its pointer click handler; then a frame.</summary>
         protected static void Click(string name)
         {
-            var target = Scene.Find(name);
-            var button = target.GetComponent<Button>();
-            if (button != null) button.Click();
-            else target.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData());
+            Assert.True(Scene.Click(Scene.Find(name)));
             Engine.RunFrame();
         }
 
@@ -86,9 +79,8 @@ namespace GameTests
 
         protected GameObject Make(string name, GameObject parent = null, bool active = true)
         {
-            var go = new GameObject(name);
+            var go = parent == null ? base.Make(name) : new GameObject(name);
             if (parent != null) go.transform.SetParent(parent.transform, false);
-            else made.Add(go);
             go.SetActive(active);
             return go;
         }
@@ -127,9 +119,6 @@ namespace GameTests
 
         protected List<T> Published<T>() => Sent(uFrameKernel.EventAggregator.GetEvent<T>());
 
-        /// <summary>What the action wrote to standard output and error.</summary>
-        protected static string Output(Action action) => SceneTest.Output(action);
-
         /// <summary>Runs execute, which must send exactly one command through the signal, from sender; returns it.</summary>
         protected static T SentOnce<T>(Signal<T> signal, ViewModel sender, Action execute) where T : ViewModelCommand, new()
         {
@@ -140,10 +129,10 @@ namespace GameTests
             return command;
         }
 
-        public virtual void Dispose()
+        public override void Dispose()
         {
             foreach (var s in subscriptions) s.Dispose();
-            foreach (var go in made) UnityEngine.Object.Destroy(go);
+            base.Dispose();
         }
 
         sealed class Recorder<T> : IObserver<T>

@@ -198,8 +198,7 @@ namespace GameTests
             var popups = PopupManager.Instance.Popups;
             var old = popups[(int)PopupEnum.Win];
             var popup = Make("AnimatedPopup", active: false);
-            var anim = Make("Anim", popup).AddComponent<GAui>();
-            anim.Duration = 0.5f;
+            var anim = Anim(popup, 0.5f);
             popup.AddComponent<AnimGroup>();
             popups[(int)PopupEnum.Win] = popup;
             try
