@@ -29,10 +29,10 @@ public class ItemsGrid : MonoBehaviour
         _thisGroup.startAxis = GridLayoutGroup.Axis.Horizontal;
         _thisGroup.childAlignment = TextAnchor.UpperLeft;
         // Puts the outer columns on the edges and spreads the gaps. Example: 500 wide, 3 columns
-        // of 100 gives 200 / 2 = 100. A constraintCount of 1 divides by zero.
+        // of 100 gives 200 / 2 = 100; a single column keeps a finite spacing.
         _thisGroup.spacing = new Vector2()
         {
-            x = (thisRT.rect.width - (_thisGroup.constraintCount * _thisGroup.cellSize.x)) / (_thisGroup.constraintCount - 1),
+            x = (thisRT.rect.width - (_thisGroup.constraintCount * _thisGroup.cellSize.x)) / Mathf.Max(1, _thisGroup.constraintCount - 1),
             y = _thisGroup.spacing.y,
             
         };

@@ -106,6 +106,23 @@ namespace GameTests
             Assert.Equal(2.5f.ToString("0.00") + " s", time.GetComponent<Text>().text);
         }
 
+        [Fact]
+        public void TextBindingFormatsAStringFromTheStart()
+        {
+            var view = BoundView<CaptionView>();
+            view.Caption.TitleProperty.Value = "Ann";
+            var go = Make("Title", view.gameObject);
+            go.AddComponent<Text>();
+            go.AddComponent<TextMeshProUGUI>();
+            var title = go.AddComponent<GenericTextBindingComponent>();
+            title.PropertyName = "Title";
+            title.DisplayFormat = "Hi {0}";
+            title.View = view;
+            Assert.Equal(("Hi Ann", "Hi Ann"), (go.GetComponent<Text>().text, go.GetComponent<TextMeshProUGUI>().text));
+            view.Caption.TitleProperty.Value = "Bob";
+            Assert.Equal(("Hi Bob", "Hi Bob"), (go.GetComponent<Text>().text, go.GetComponent<TextMeshProUGUI>().text));
+        }
+
         [Theory]
         [InlineData("", false)]
         [InlineData("Hints", true)]
@@ -246,5 +263,18 @@ namespace GameTests
             toggle.isOn = true;
             Assert.True(property.Value);
         }
+    }
+
+    /// <summary>A view whose view model holds a string property, which no game view model has.</summary>
+    public class CaptionView : ViewBase
+    {
+        public override Type ViewModelType => typeof(CaptionViewModel);
+        public CaptionViewModel Caption => (CaptionViewModel)ViewModelObject;
+    }
+
+    public class CaptionViewModel : ViewModel
+    {
+        public CaptionViewModel(uFrame.Kernel.IEventAggregator aggregator) : base(aggregator) { }
+        public P<string> TitleProperty { get; } = new P<string>();
     }
 }

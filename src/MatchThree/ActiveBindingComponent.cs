@@ -56,7 +56,7 @@ namespace MatchThree
                 Debug.Log("Error : " + componentName + " doesn't contain  " + _propertyName);
                 return false;
             }
-            if (propertyInfo.PropertyType.IsAssignableFrom(typeof(P<>)))
+            if (!propertyInfo.PropertyType.IsGenericType || propertyInfo.PropertyType.GetGenericTypeDefinition() != typeof(P<>))
             {
                 Debug.Log("Error : " + _propertyName + " is not a Property");
                 return false;

@@ -36,10 +36,10 @@ namespace MatchThree
 
         public override LevelBase Clone()
         {
-            // Only TimeLimit is copied from the base fields; Award and TargetScore revert to 0 in
-            // the clone.
             var clone = new DotConnectLevel();
             clone.TimeLimit = TimeLimit;
+            clone.Award = Award;
+            clone.TargetScore = TargetScore;
             clone.nCols = nCols;
             clone.nRows = nRows;
             // Lists are copied so editing the clone leaves the source level unchanged.

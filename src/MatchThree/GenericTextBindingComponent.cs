@@ -64,7 +64,7 @@ namespace MatchThree
                 Debug.LogError("Error : " + componentName + " doesn't contain  " + _propertyName);
                 return false;
             }
-            if (propertyInfo.PropertyType.IsAssignableFrom(typeof(P<>)))
+            if (!propertyInfo.PropertyType.IsGenericType || propertyInfo.PropertyType.GetGenericTypeDefinition() != typeof(P<>))
             {
                 Debug.LogError("Error : " + _propertyName + " is not a Property");
                 return false;
@@ -115,10 +115,7 @@ namespace MatchThree
                 else if (propertyValue is P<string>)
                 {
                     view.BindProperty((P<string>)propertyValue, value => _text.text = string.Format(DisplayFormat, value));
-                    // Sets the raw string right after binding, ignoring DisplayFormat; whatever
-                    // BindProperty had written from the pattern is overwritten until the next
-                    // change.
-                    _text.text = ((P<string>)propertyValue).Value;
+                    _text.text = string.Format(DisplayFormat, ((P<string>)propertyValue).Value);
                 }
                 else
                     Debug.LogError(propertyValue.GetType() + " is not supported currently");
@@ -139,7 +136,7 @@ namespace MatchThree
                 else if (propertyValue is P<string>)
                 {
                     view.BindProperty((P<string>)propertyValue, value => _textMesh.text = string.Format(DisplayFormat, value));
-                    _textMesh.text = ((P<string>)propertyValue).Value;
+                    _textMesh.text = string.Format(DisplayFormat, ((P<string>)propertyValue).Value);
                 }
                 else
                     Debug.LogError(propertyValue.GetType() + " is not supported currently");

@@ -50,6 +50,9 @@ namespace MatchThree
                 _text.text = string.Format(DisplayFormat, ((float)value + NumberAdd).ToString(ToStringFormat));
             if (value is decimal)
                 _text.text = string.Format(DisplayFormat, ((decimal)value + NumberAdd).ToString(ToStringFormat));
+            // The other integer types are shown through long.
+            if (value is long || value is uint || value is ulong || value is short || value is ushort || value is byte || value is sbyte)
+                _text.text = string.Format(DisplayFormat, (Convert.ToInt64(value) + NumberAdd).ToString(ToStringFormat));
             // Strings ignore NumberAdd and ToStringFormat.
             if (value is string) _text.text = string.Format(DisplayFormat, (string)value);
         }

@@ -103,6 +103,7 @@ namespace UnityEngine
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
+        public static int Max(int a, int b) => Math.Max(a, b);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
 
         /// <summary>Rounds to the nearest int; halves go to the even one.</summary>
