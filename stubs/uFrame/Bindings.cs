@@ -1,6 +1,5 @@
 // Stand-in for uFrame 1.6's view bindings (uFrame.MVVM.Bindings): property, button, toggle and
-// collection bindings whose subscriptions live as long as the view. Written from the game's callers
-// and DESIGN.md 3.5.
+// collection bindings whose subscriptions live as long as the view. Written from the game's callers.
 using System;
 using System.Collections.Generic;
 using UniRx;

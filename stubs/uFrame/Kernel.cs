@@ -1,6 +1,6 @@
 // Stand-in for uFrame 1.6's kernel (uFrame.Kernel): the event aggregator, the kernel that boots
 // loaders, services and controllers, and the kernel-aware component base classes. Written from the
-// game's callers and DESIGN.md 3.5.
+// game's callers.
 using System;
 using System.Collections;
 using System.Collections.Generic;

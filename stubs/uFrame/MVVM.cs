@@ -1,6 +1,6 @@
 // Stand-in for uFrame 1.6's MVVM model layer (uFrame.MVVM): view models, observable properties
 // (P<T>), command signals, model collections, controllers and view model managers. Written from
-// the game's callers and DESIGN.md 3.5.
+// the game's callers.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 // Stand-in for uFrame 1.6's serialization: the global ISerializerStream that view models Read and
 // Write through, and uFrame.Serialization.JsonStream, a JSON stream over System.Text.Json.
-// Written from the game's callers and DESIGN.md 3.5.
+// Written from the game's callers.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;

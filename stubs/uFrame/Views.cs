@@ -1,6 +1,6 @@
 // Stand-in for uFrame 1.6's views (uFrame.MVVM ViewBase and ViewComponent, uFrame.MVVM.Services
 // ViewService) and the inspector grouping attributes UFGroup and UFToggleGroup (global namespace).
-// Written from the game's callers and DESIGN.md 3.5.
+// Written from the game's callers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
