@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>Job 22: animation helpers on the engine clock (0.02 s frames).</summary>
+    /// <summary>Animation helpers on the engine clock (0.02 s frames).</summary>
     public class AnimationTests : SceneTest
     {
         [Fact]
@@ -95,7 +95,7 @@ namespace GameTests
         }
     }
 
-    /// <summary>Job 23: pooled image and particle items, despawned by delay or by animation.</summary>
+    /// <summary>Pooled image and particle items, despawned by delay or by animation.</summary>
     public class PoolItemTests : SceneTest
     {
         AdvancedPoolItem Item(bool particle, AdvancedPoolItemDespawnType type, bool withAnim)

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>Job 14: the game's binding components on a bound game root view.</summary>
+    /// <summary>The game's binding components on a bound game root view.</summary>
     public class BindingTests : KernelTest
     {
         public BindingTests(KernelFixture fixture) : base(fixture) { }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>Job 19: path finding over grids drawn as text ('#' is a wall, row 0 first).</summary>
+    /// <summary>Path finding over grids drawn as text ('#' is a wall, row 0 first).</summary>
     public class PathFindingTests
     {
         static PathFinding Grid(params string[] rows)
@@ -69,7 +69,7 @@ namespace GameTests
         }
     }
 
-    /// <summary>Job 20: corner masks, the tile board in its three layouts, and MyTests' hex grid.</summary>
+    /// <summary>Corner masks, the tile board in its three layouts, and MyTests' hex grid.</summary>
     public class TileBoardTests : SceneTest
     {
         static (float, float) XY(Vector3 v) => (v.x, v.y);

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>Jobs 10-13 and 25: game root buttons and commands, time limit, board and skill commands, share.</summary>
+    /// <summary>Game root buttons and commands, time limit, board and skill commands, share.</summary>
     public class GameRootTests : KernelTest
     {
         public GameRootTests(KernelFixture fixture) : base(fixture) { }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>Jobs 1-3: the kernel boots, fills the level select, and selections publish their commands.</summary>
+    /// <summary>The kernel boots, fills the level select, and selections publish their commands.</summary>
     public class KernelBootTests : KernelTest
     {
         public KernelBootTests(KernelFixture fixture) : base(fixture) { }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>Job 5: StandardLevelSystem over one group of two categories (2 and 3 levels).</summary>
+    /// <summary>StandardLevelSystem over one group of two categories (2 and 3 levels).</summary>
     public class StandardLevelSystemTests : SceneTest
     {
         readonly DotConnectCategory first, second;
@@ -86,7 +86,7 @@ namespace GameTests
         }
     }
 
-    /// <summary>Job 16: ClassicStats in PlayerPrefs.</summary>
+    /// <summary>ClassicStats in PlayerPrefs.</summary>
     public class ClassicStatsTests
     {
         [Fact]
@@ -105,7 +105,7 @@ namespace GameTests
     }
 
     /// <summary>
-    /// Job 18: dot-connect levels. Cells are row-major; on the 3x2 board below path 0 runs
+    /// Dot-connect levels. Cells are row-major; on the 3x2 board below path 0 runs
     /// 0-1-2 along the top row, path 1 joins 3-4 and cell 5 is locked.
     ///   0 1 2
     ///   3 4 5

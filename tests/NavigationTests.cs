@@ -10,7 +10,7 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>Jobs 4, 6-9: starting play, next level, endless play, screen changes and popups.</summary>
+    /// <summary>Starting play, next level, endless play, screen changes and popups.</summary>
     public class NavigationTests : KernelTest
     {
         public NavigationTests(KernelFixture fixture) : base(fixture) { }

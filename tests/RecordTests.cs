@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>Job 15: the player's level records, kept through SQLite in the data folder.</summary>
+    /// <summary>The player's level records, kept through SQLite in the data folder.</summary>
     public class RecordTests : KernelTest
     {
         public RecordTests(KernelFixture fixture) : base(fixture) { }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>Job 26: triangle pieces' tiles, their view models' streams and the views of their collections.</summary>
+    /// <summary>Triangle pieces' tiles, their view models' streams and the views of their collections.</summary>
     public class TrianglePieceTests : KernelTest
     {
         public TrianglePieceTests(KernelFixture fixture) : base(fixture) { }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>Job 17: help pages.</summary>
+    /// <summary>Help pages.</summary>
     public class InfomationPagesTests : SceneTest
     {
         InfomationPagesScript Pages()
@@ -87,7 +87,7 @@ namespace GameTests
         }
     }
 
-    /// <summary>Job 21: grid layout helpers on a 500-wide rect with three 100-wide columns.</summary>
+    /// <summary>Grid layout helpers on a 500-wide rect with three 100-wide columns.</summary>
     public class LayoutHelperTests : SceneTest
     {
         GridLayoutGroup Grid(int children = 0)
@@ -186,7 +186,7 @@ namespace GameTests
         }
     }
 
-    /// <summary>Job 24: store links and quit.</summary>
+    /// <summary>Store links and quit.</summary>
     public class StoreAndQuitTests : SceneTest
     {
         [Theory]
@@ -212,7 +212,7 @@ namespace GameTests
         }
     }
 
-    /// <summary>Job 27: event runners and reflection helpers.</summary>
+    /// <summary>Event runners and reflection helpers.</summary>
     public class EventRunnerTests : SceneTest
     {
         class EnableCounter : MonoBehaviour
