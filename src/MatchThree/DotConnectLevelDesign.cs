@@ -152,8 +152,8 @@ namespace MatchThree
                     {
                         // Masks 1 and 4 (vertical) give Color; a horizontal pass sets BridgeColor.
                         // iPoint - 1 is read, so a path starting on a bridge throws.
-                        bool isFinishPart = (GetBitmask(point, Paths[color].Points[iPoint - 1]) & 5) != 0;
-                        if (isFinishPart)
+                        bool isVerticalMove = (GetBitmask(point, Paths[color].Points[iPoint - 1]) & 5) != 0;
+                        if (isVerticalMove)
                         {
                             result[point].Color = color;
                         }

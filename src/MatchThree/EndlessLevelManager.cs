@@ -28,7 +28,7 @@ namespace MatchThree
             return Levels[levelId];
         }
 
-        private void AddLevels(float timeReducePerent)
+        private void AddLevels(float timeLimitFactor)
         {
             foreach (var category in EndlessCategoryGroup.Categories)
             {
@@ -41,7 +41,7 @@ namespace MatchThree
                 {
                     // Cloned so the source descriptors keep their original time limits.
                     var newLevel = level.CloneAndRotate();
-                    newLevel.TimeLimit = Mathf.RoundToInt(newLevel.TimeLimit*timeReducePerent);
+                    newLevel.TimeLimit = Mathf.RoundToInt(newLevel.TimeLimit*timeLimitFactor);
                     shuffleLevels.Add(newLevel);
                 }
                

@@ -38,7 +38,7 @@ namespace MatchThree {
             // The cast yields null for views that are not GameRootViewBase. The Next handler and
             // the next-level binding below dereference it, so only attach this component to such
             // views.
-            var parent = view as GameRootViewBase;     
+            var gameRootView = view as GameRootViewBase;     
 
             // Pause and Resume set State directly instead of sending a command. Any logic hooked
             // to a command will not run for these buttons.
@@ -54,7 +54,7 @@ namespace MatchThree {
 
             BindButtonsToHandler(view, NextButtons, () =>
             {
-                parent.LevelManagerService.PlayLevel(LevelDirection.Next) ;
+                gameRootView.LevelManagerService.PlayLevel(LevelDirection.Next) ;
             });
 
             BindButtonsToCommand(view, ClearButtons, this.GameRootBase.GameRoot_Clear);
@@ -63,7 +63,7 @@ namespace MatchThree {
             // The trailing true is passed to the uFrame BindProperty call. With no next level, the
             // win screen swaps "next level" for "back to categories". Both objects are optional,
             // and only a missing object is skipped.
-            view.BindProperty(parent.LevelManagerService.StandardLevelSystem.NextLevelProperty, (uFrameLevel next) =>
+            view.BindProperty(gameRootView.LevelManagerService.StandardLevelSystem.NextLevelProperty, (uFrameLevel next) =>
             {
                 if (Win_NextButton != null)
                 {

@@ -38,14 +38,14 @@ namespace MatchThree
                     TypeOfEvent = Type.GetType(GetType().Namespace + "." + EventName);
                     var observable = GetType().GetMethod("OnEvent", Type.EmptyTypes).MakeGenericMethod(TypeOfEvent).Invoke(this, null);
 
-                    var methodOnEvent =
+                    var subscribeMethod =
                         typeof(ObservableExtensions).GetMethods()[1].MakeGenericMethod(new Type[] {TypeOfEvent});
                     Type delegateType = typeof(Action<>).MakeGenericType(TypeOfEvent);
-                    var methodActionGeneric = GetType().GetMethod("Handler").MakeGenericMethod(TypeOfEvent);
+                    var handlerMethod = GetType().GetMethod("Handler").MakeGenericMethod(TypeOfEvent);
 
-                    methodOnEvent.Invoke(null,
+                    subscribeMethod.Invoke(null,
                         new[]
-                        {observable, Delegate.CreateDelegate(delegateType, this, methodActionGeneric)});
+                        {observable, Delegate.CreateDelegate(delegateType, this, handlerMethod)});
                 }
 
                 // Set even when Check fails, so a failed setup is not retried.
