@@ -34,8 +34,7 @@ public class MaskTilesBoard : MonoBehaviour
                         MaskTilesItem tile = GetTile(_index);
                         tile.Img.sprite = NonBimaskTileSprite;
                         tile.Img.rectTransform.sizeDelta = Point.PointSize;
-                        HexaPoint hexaPoint = new HexaPoint(x, y);
-                        Vector2 pos = hexaPoint.GetPosHexa(MatchThree.PointAlign.Center);
+                        Vector2 pos = new HexaPoint(x, y).GetPosHexa(MatchThree.PointAlign.Center);
                         tile.Img.rectTransform.localPosition = pos;
                         _index++;
                     }

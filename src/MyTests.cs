@@ -21,8 +21,8 @@ public class MyTests : MonoBehaviour
 
         // The extra half tile leaves room for the offset rows or columns of the hex layout.
         // Example: 400 wide with 2 columns gives 400 / 2.5 = 160.
-        var  widthScale = canvasSize.x *1f / (Point.TotalCols +.5f);
-        var  heightScale = canvasSize.y *1f / (Point.TotalRows +.5f);
+        var  widthScale = canvasSize.x / (Point.TotalCols +.5f);
+        var  heightScale = canvasSize.y / (Point.TotalRows +.5f);
 
         // Takes the smaller factor so the whole grid fits both the width and the height.
         var scaleFactor = widthScale > heightScale ? heightScale : widthScale;

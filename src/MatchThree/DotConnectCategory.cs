@@ -27,8 +27,7 @@ namespace MatchThree
         public override void AddLevel(LevelBase level)
         {
             // A level of another type becomes null here and is still appended as a null entry.
-            var lvl = level as DotConnectLevel;
-            DotConnectLevels.Add(lvl);
+            DotConnectLevels.Add(level as DotConnectLevel);
         }
     }
 }

@@ -496,10 +496,10 @@ namespace MatchThree
             // flag, so a shallow stream holds none of them, and after a shallow read these members
             // keep whatever they already held.
             if(stream.DeepSerialize) {
-                Slot = (MatchThree.TriangleItemSlotViewModel)stream.DeserializeObject<TriangleItemSlotViewModel>("Slot");
+                Slot = stream.DeserializeObject<TriangleItemSlotViewModel>("Slot");
             }
             if(stream.DeepSerialize) {
-                RootTile = (MatchThree.TriangleBlockTileViewModel)stream.DeserializeObject<TriangleBlockTileViewModel>("RootTile");
+                RootTile = stream.DeserializeObject<TriangleBlockTileViewModel>("RootTile");
             }
             IsHinting = stream.DeserializeBool("IsHinting");
             Glow = stream.DeserializeBool("Glow");
