@@ -62,7 +62,6 @@ namespace MatchThree
 
         public virtual bool Check()
         {
-            var t = Type.GetType(GetType().Namespace + "." + EventName);
             return true;
         }
     }
